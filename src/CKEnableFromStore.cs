@@ -1,0 +1,24 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using Soomla.Store;
+
+public class CKEnableFromStore : MonoBehaviour {
+
+	public string itemId;
+
+	void Start()
+	{
+		StartCoroutine(LoadMaterialsCoroutine());
+	}
+
+	private IEnumerator LoadMaterialsCoroutine()
+	{
+		// Checked once, 0.2s after Start. The renderer shows only while itemId is equipped.
+		yield return new WaitForSeconds(0.2f);
+		if(StoreInventory.IsVirtualGoodEquipped(itemId))
+			renderer.enabled = true;
+		else
+			renderer.enabled = false;
+	}
+}

@@ -1,0 +1,278 @@
+using UnityEngine;
+using System.Collections;
+using TouchScript.Gestures.Simple;
+using DG.Tweening;
+
+/// <summary>
+/// Launches a ball from the camara screen with a short lite pan gesture.
+/// The ball is then considered serverd.
+/// </summary>
+public class JUGCameraBallLauncher : MonoBehaviour
+{
+	/// <summary>
+	/// Seconds of flight; the launch velocity is solved so the body reaches throwTo after exactly
+	/// this time. Must be above zero, it divides every velocity component.
+	/// </summary>
+	public float throwTime = 1.0f;
+	public Transform hidePosition;
+	public Transform showPosition;
+	public Transform throwTo;
+	public float maxRandomTorque;
+	public bool notifyAndHide = true;
+	public bool autoHide = true;
+	public float maxTimeToHide = 6.0f;
+	// Jugglers
+	public JUGJugglerBallsManager ballsManager;
+
+	// Help
+	public Animator helpArrow;
+	public ParticleSystem throwParticles;
+	
+	public Transform notifyTo;
+	public string notifyMessage;
+	
+	private Quaternion defaultRotation;
+	private Vector3 defaultScale;
+	private Rigidbody ball;
+	private WaitForFixedUpdate wait;
+	private float timeToFall;
+	private bool hidden = true;
+	private bool ballServed = true;
+	private SimplePanGesture panGesture;
+	private ParticleSystem helpParticles;
+	
+	/// <summary>
+	/// Absolute Time.time deadline, set to now plus maxTimeToHide on every request.
+	/// </summary>
+	private float timeToHide;		 // Sometimes the player don't throw the ball.
+	private bool timeHidden;		 // Has expired the request of ball
+	private bool cutsceneHidden;  // Is it hidden because the cutscene is playing?
+
+	void Awake() 
+	{
+		wait = new WaitForFixedUpdate();
+		panGesture = GetComponent<SimplePanGesture>();
+		panGesture.PanStarted += HandlePanStarted;
+		panGesture.PanCompleted += HandlePanCompleted;
+		helpParticles = GetComponent<ParticleSystem>();
+		
+		transform.position = hidePosition.position;
+		defaultScale = transform.localScale;
+		defaultRotation = transform.rotation;
+	}
+
+	/// <summary>
+	/// Server a ball, enabling the pan gesture
+	/// </summary>
+	public void RequestBall()
+	{
+		ballServed = false;
+		hidden = false;
+		panGesture.enabled = true;
+		// Each request restarts the deadline, so a re-request after a cutscene gets the full
+		// maxTimeToHide again.
+		timeToHide = Time.time + maxTimeToHide;
+		timeHidden = false;
+		// Set the type of the ball
+		renderer.material = ballsManager.NextBallFromCommonQueue().
+			GetComponent<JUGJugglerBallModel>().ballModel.renderer.material;
+		
+		// Move up
+		transform.DOMove(showPosition.position, 1.0f).OnComplete(ShowHelp);
+	}
+
+	public void CancelRequest()
+	{
+		if(!ballServed)
+		{
+			ballServed = true;
+			if(!hidden) HideAnimated();
+		}
+	}
+
+	void Update()
+	{
+		// Only reacts while juggler 0 is active; any other index hides a pending request in the
+		// else branch below.
+		if(JUGCinematics.Instance.activeJugglerIndex == 0)
+		{
+			if(autoHide && ! ballServed)
+			{
+				// If playing a cut scene, don't play balls
+				if( ! JUGCinematics.Instance.CanPlayCutscene())
+				{
+					// Marks why it hid, so the branch below can re-request once cutscenes are
+					// allowed again.
+					cutsceneHidden = true;
+					timeHidden = false;
+					if(!hidden) HideAnimated();
+				}
+				else if(cutsceneHidden && JUGCinematics.Instance.CanPlayCutscene())
+				{
+					cutsceneHidden = false;
+					RequestBall();
+				}
+
+				// Hidden initial elements
+				if(!hidden && Time.time > timeToHide &&
+			    JUGCinematics.Instance.GetTrickNumber() >= 2)
+				{
+					// Flags a timed-out request, so the next touch or click brings the ball back.
+					timeHidden = true;
+					HideAnimated();
+				}
+				// If has been hidden
+				else if(timeHidden)
+				{
+					// And pressed touch or mouse
+					if(Input.touchCount > 0 || Input.GetMouseButtonDown(0))
+					{
+						timeHidden = false;
+						RequestBall();
+					}
+				}
+			}
+		}
+		// If this jugglers is not showed, but has been requested
+		else if(autoHide && ! hidden)
+		{
+			// Marks the request as served so it is not re-shown when this juggler becomes active
+			// again.
+			ballServed = true;
+			HideAnimated();
+		}
+	}
+	
+	private void ShowHelp()
+	{
+		// The show tween can finish after a hide was started; this stops the help appearing on a
+		// hidden ball.
+		if(!hidden)
+		{
+			helpArrow.SetBool("hidden", false);
+			helpParticles.Play(false);
+		}
+	}
+	
+	private void HideHelp()
+	{
+		helpArrow.SetBool("hidden", true);		
+	}
+	
+	private void HandlePanStarted (object sender, System.EventArgs e)
+	{
+		// Blocks cutscenes while the ball flies; NotifyAndHide clears the flag when the flight
+		// ends.
+		if(notifyAndHide) JUGCinematics.Instance.disallowCutscenes = true;
+		// Marking it served at pan start stops Update from hiding or re-requesting the ball
+		// mid-throw.
+		ballServed = true;
+		HideHelp();
+	}
+	
+	private void HandlePanCompleted (object sender, System.EventArgs e)
+	{
+		// Usamos el factor de desaceleración para calcular la velocidad inicial
+		float jumpY = throwTo.transform.position.y - transform.position.y;
+		float gravityY = Physics.gravity.y;
+		// vf = vo + g*t
+		float velocityY = (jumpY / throwTime) - (gravityY * throwTime / 2);
+		float finalVelocityY = velocityY;
+		
+		float jumpX = throwTo.transform.position.x- transform.position.x;
+		// it's a uniform movement
+		float velocityX = jumpX/throwTime;
+		float finalVelocityX = velocityX;
+		
+		float jumpZ = throwTo.transform.position.z - transform.position.z;
+		float velocityZ = jumpZ/throwTime;
+		float finalVelocityZ = velocityZ;
+		
+		// Fixed time, since the coroutine waits on physics steps.
+		timeToFall = Time.fixedTime + throwTime;
+		
+		rigidbody.isKinematic = false;
+		// VelocityChange sets the speed straight away and ignores mass, so the flight time matches
+		// throwTime.
+		rigidbody.AddForce(new Vector3(finalVelocityX,finalVelocityY,finalVelocityZ), ForceMode.VelocityChange);
+		rigidbody.AddTorque(new Vector3(Random.Range(-maxRandomTorque,maxRandomTorque), Random.Range(-maxRandomTorque,maxRandomTorque), Random.Range(-maxRandomTorque,maxRandomTorque)));
+		MasterAudio.PlaySoundAndForget("LaunchBall");
+		// Particle
+		throwParticles.Play();
+		// Unparented so the burst stays where it started while the ball flies; CompleteHide
+		// parents it back.
+		throwParticles.transform.SetParent(null);
+		
+		StartCoroutine(DetectFallCoroutine());
+	}
+	
+	private IEnumerator DetectFallCoroutine()
+	{
+		while(Time.fixedTime < timeToFall)
+		{
+			yield return wait;
+		}
+		
+		if(notifyAndHide)
+		{
+			// Move to the target and shrink
+			rigidbody.velocity = new Vector3(0,0,0);
+			rigidbody.angularVelocity = Vector3.zero;
+			rigidbody.isKinematic = true;
+			Sequence mySequence = DOTween.Sequence();
+			mySequence.Append(transform.DOMove(throwTo.position, 0.5f));
+			// Inserted at 0 so the shrink runs together with the move rather than after it.
+			mySequence.Insert(0.0f, transform.DOScale(Vector3.zero, 0.5f));
+			mySequence.OnComplete(NotifyAndHide);
+		}
+		else {
+			NotifyAndHide();
+		}
+	}
+	
+	private void NotifyAndHide()
+	{
+		if(notifyAndHide) JUGCinematics.Instance.disallowCutscenes = false;
+		notifyTo.SendMessage(notifyMessage);
+		
+		// Hide(false) snaps back at once; the body is already shrunk to zero by the sequence.
+		if(notifyAndHide) Hide(false);
+	}
+	
+	public void HideAnimated()
+	{
+		Hide(true);
+	}
+	
+	public void Hide(bool animated=false)
+	{
+		hidden = true;
+		HideHelp();
+		rigidbody.isKinematic = true;
+		
+		if( ! animated)
+		{
+			transform.position = hidePosition.transform.position;
+			CompleteHide();
+		}
+		else
+		{
+			transform.DOMove(hidePosition.position, 1.0f).OnComplete(CompleteHide);
+		}
+	}
+	
+	private void CompleteHide()
+	{
+		helpParticles.Stop(false);
+		// Restores the scale the shrink tween set to zero, so the next request shows at full size.
+		transform.localScale = defaultScale;
+		transform.rotation = defaultRotation;
+		throwParticles.transform.SetParent(transform);
+		throwParticles.transform.localPosition = Vector3.zero;
+	}
+	
+	public bool IsHidden()
+	{
+		return hidden;
+	}
+}
