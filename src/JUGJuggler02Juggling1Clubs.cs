@@ -59,8 +59,8 @@ public class JUGJuggler02Juggling1Clubs : JUGJuggler02HandsAnimBase {
 		if (cmpAnimator.IsInTransition(1)) {
 			// The hand goes back to the animator and the queue is cleared only when the next state
 			// is not a juggling one.
-			if (!cmpAnimator.GetNextAnimatorStateInfo(1).IsTag(JUGJugglerAnimBase.jugglingTag)) {
-				MoveRightHandByAnimator();
+			if (!cmpAnimator.GetNextAnimatorStateInfo(1).IsTag(jugglingTag)) {
+				MoveRightHandByAnimator(0.25f);
 				ballsManager.ResetQueue(0);
 			}
 		}

@@ -43,15 +43,15 @@ public class JUGJuggler02Juggling2Clubs : JUGJuggler02HandsAnimBase {
 
 		// when exiting state
 		if (cmpAnimator.IsInTransition(1)) {
-			if (!cmpAnimator.GetNextAnimatorStateInfo(1).IsTag(JUGJugglerAnimBase.jugglingTag)) {
-				MoveRightHandByAnimator();
+			if (!cmpAnimator.GetNextAnimatorStateInfo(1).IsTag(jugglingTag)) {
+				MoveRightHandByAnimator(0.25f);
 				ballsManager.ResetQueue(0);
 			}
 		}
 	}
 
 	protected override IEnumerator LeftHandCoroutine() {
-		MoveLeftHandByIK();
+		MoveLeftHandByIK(0.25f);
 		PrepareLeftBall();
 
 		yield return StartCoroutine(LeftRelaxCoroutine(0.1f));
@@ -77,8 +77,8 @@ public class JUGJuggler02Juggling2Clubs : JUGJuggler02HandsAnimBase {
 
 		// when exiting state
 		if (cmpAnimator.IsInTransition(1)) {
-			if (!cmpAnimator.GetNextAnimatorStateInfo(1).IsTag(JUGJugglerAnimBase.jugglingTag)) {
-				MoveLeftHandByAnimator();
+			if (!cmpAnimator.GetNextAnimatorStateInfo(1).IsTag(jugglingTag)) {
+				MoveLeftHandByAnimator(0.25f);
 			}
 		}
 	}

@@ -34,6 +34,19 @@ public class JUGJuggler03FireBallsTarget : MonoBehaviour
         Invoke("Initialize", 0.1f);
     }
 
+    void Initialize()
+    {
+        cmpParticleSystem = GetComponent<ParticleSystem>();
+        cmpTrailRenderer = GetComponent<TrailRenderer>();
+        cmpTrailRenderer.material = defaultMaterial;
+        foreach (var pair in materials)
+        {
+            if (Soomla.Store.StoreInventory.IsVirtualGoodEquipped(pair.itemId))
+                cmpTrailRenderer.material = pair.material;
+        }
+        initialized = true;
+    }
+
     void Update()
     {
         // Nothing is done until the delayed Initialize has set initialized.

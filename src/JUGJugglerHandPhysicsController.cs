@@ -78,7 +78,7 @@ public class JUGJugglerHandPhysicsController : JUGJugglerHandControllerBase {
 	
 	public override void StartHandAnim(JUGJugglerAnimBase animation) {
 		base.StartHandAnim(animation);
-		if(handType == HandType.RightHand) {
+		if(handType == HandType.RIGHT_HAND) {
 			animation.bodyIKController.SetRightHandTarget(this.handTarget);
 		}
 		else {
