@@ -121,6 +121,13 @@ namespace UnityEngine
 		AnimatorStateInfo Info(string state) { string t; return new AnimatorStateInfo { name = state, tag = state != null && stateTags.TryGetValue(state, out t) ? t : null }; }
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) { return Info(L(layer).current); }
 		public AnimatorStateInfo GetNextAnimatorStateInfo(int layer) { return Info(L(layer).next); }
+
+		/// <summary>For the host: each layer's state and transition, and the parameters set.</summary>
+		public string Describe()
+		{
+			var s = string.Join(", ", layers.Keys.OrderBy(k => k).Select(k => { var l = L(k); return "layer " + k + " " + l.current + (l.next != null ? " -> " + l.next : ""); }));
+			return s + " " + string.Join(" ", parameters.Select(p => p.Key + "=" + p.Value));
+		}
 	}
 
 	public class Animation : Behaviour

@@ -239,7 +239,7 @@ namespace UnityEngine
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal IEnumerator root;
 		internal object waiting;
-		internal int stamp;
+		internal int stamp, fixedStamp, endStamp;
 		internal float resumeAt;
 		internal bool stopped, done;
 	}

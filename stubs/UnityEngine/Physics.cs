@@ -114,14 +114,15 @@ namespace UnityEngine
 				body.transform.Rotate(0f, 0f, body.angularVelocity * dt);
 			}
 			var colliders = Object.FindObjectsOfType<Collider>().Where(c => c.enabled).ToList();
+			var bounds = colliders.Select(c => c.bounds).ToList();
+			var bodies = colliders.Select(c => c.GetComponentInParent<Rigidbody>()).ToList();
 			var now = new HashSet<KeyValuePair<Collider, Collider>>();
 			for (int i = 0; i < colliders.Count; i++)
 				for (int j = 0; j < colliders.Count; j++)
 				{
 					Collider a = colliders[i], b = colliders[j];
-					if (i == j || !(a.isTrigger || b.isTrigger) || a.transform.root == b.transform.root && a.GetComponentInParent<Rigidbody>() == b.GetComponentInParent<Rigidbody>()) continue;
-					if (a.GetComponentInParent<Rigidbody>() == null && b.GetComponentInParent<Rigidbody>() == null) continue;
-					if (!a.bounds.Intersects(b.bounds)) continue;
+					if (i == j || !(a.isTrigger || b.isTrigger) || (bodies[i] == null && bodies[j] == null) || bodies[i] == bodies[j]) continue;
+					if (!bounds[i].Intersects(bounds[j])) continue;
 					var pair = new KeyValuePair<Collider, Collider>(a, b);
 					now.Add(pair);
 					a.SendMessage(touching.Contains(pair) ? "OnTriggerStay" : "OnTriggerEnter", b);

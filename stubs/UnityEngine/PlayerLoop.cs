@@ -20,7 +20,8 @@ namespace UnityEngine
 		static readonly List<KeyValuePair<Object, float>> destroys = new List<KeyValuePair<Object, float>>();
 		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 		static bool building;
-		static int tick;
+		enum Phase { Fixed, Update, EndOfFrame }
+		static int fixedStep, endOfFramePass;
 		internal static string pendingLoad;
 
 		/// <summary>Exceptions thrown by the game's messages, logged and kept as the engine keeps running.</summary>
@@ -29,6 +30,12 @@ namespace UnityEngine
 		public static void AddUpdater(Action updater) { if (!updaters.Contains(updater)) updaters.Add(updater); }
 		public static void RemoveUpdater(Action updater) { updaters.Remove(updater); }
 		public static void RegisterScene(string name, Action build) { scenes[name] = build; }
+
+		/// <summary>Makes a root object a prefab: an asset outside the scene that Instantiate copies.</summary>
+		public static GameObject Prefab(GameObject go) { go.asset = true; return go; }
+
+		/// <summary>The root objects of the loaded scenes, active or not.</summary>
+		public static GameObject[] Roots() { return objects.Where(g => g.transform.parent == null && !g.asset).ToArray(); }
 
 		public static void LoadScene(string name)
 		{
@@ -49,7 +56,7 @@ namespace UnityEngine
 			foreach (var go in objects.ToList()) if (go.transform.parent == null) DestroyNow(go);
 			objects.Clear(); invokes.Clear(); coroutines.Clear(); updaters.Clear(); destroys.Clear(); exceptions.Clear();
 			pendingLoad = null;
-			Time.Reset(); Input.Reset(); PlayerPrefs.DeleteAll();
+			Time.Reset(); Input.Reset(); PlayerPrefs.DeleteAll(); Debug.lines.Clear(); Social.shown.Clear();
 			Application.quitRequested = false;
 		}
 
@@ -67,9 +74,10 @@ namespace UnityEngine
 			{
 				Time.fixedTime += Time.fixedDeltaTime;
 				Time.inFixedStep = true;
+				fixedStep++;
 				Physics.Step(Time.fixedDeltaTime);
 				Broadcast("FixedUpdate");
-				Resume(w => w is WaitForFixedUpdate);
+				Resume(Phase.Fixed);
 				Time.inFixedStep = false;
 				RunStarts();
 			}
@@ -80,10 +88,10 @@ namespace UnityEngine
 				if (inv.repeat < 0) invokes.Remove(inv); else inv.time += Mathf.Max(inv.repeat, 1e-4f);
 				Call(inv.target, inv.method, null);
 			}
-			Resume(w => !(w is WaitForFixedUpdate || w is WaitForEndOfFrame));
+			Resume(Phase.Update);
 			foreach (var u in updaters.ToList()) Guard(u);
 			Broadcast("LateUpdate");
-			Resume(w => w is WaitForEndOfFrame);
+			Resume(Phase.EndOfFrame);
 			foreach (var d in destroys.Where(d => d.Value <= Time.time + 1e-5f).ToList())
 			{
 				destroys.Remove(d);
@@ -93,7 +101,7 @@ namespace UnityEngine
 			{
 				var name = pendingLoad;
 				pendingLoad = null;
-				foreach (var go in objects.ToList()) if (go.transform.parent == null && !go.keep && !go.asset) DestroyNow(go);
+				foreach (var go in objects.ToList()) if (go.transform.parent == null && !go.keep) DestroyNow(go);
 				LoadScene(name);
 			}
 			Input.EndFrame();
@@ -246,12 +254,15 @@ namespace UnityEngine
 			}
 		}
 
-		static void Resume(Func<object, bool> phase)
+		/// <summary>Resumes the coroutines waiting for this phase that yielded before it began.</summary>
+		static void Resume(Phase phase)
 		{
-			tick++;
+			if (phase == Phase.EndOfFrame) endOfFramePass++;
 			foreach (var co in coroutines.ToList())
 			{
-				if (co.done || co.stopped || co.stamp >= tick || !phase(co.waiting)) continue;
+				var waits = co.waiting is WaitForFixedUpdate ? Phase.Fixed : co.waiting is WaitForEndOfFrame ? Phase.EndOfFrame : Phase.Update;
+				if (co.done || co.stopped || waits != phase) continue;
+				if (phase == Phase.Fixed ? co.fixedStamp >= fixedStep : phase == Phase.EndOfFrame ? co.endStamp >= endOfFramePass : co.stamp >= Time.frameCount) continue;
 				if (co.waiting is Coroutine && !((Coroutine)co.waiting).done) continue;
 				if (co.waiting is WaitForSeconds && co.resumeAt > Time.time + 1e-5f) continue;
 				Advance(co);
@@ -277,7 +288,9 @@ namespace UnityEngine
 				if (y is IEnumerator) { co.stack.Push((IEnumerator)y); continue; }
 				if (y is Coroutine && ((Coroutine)y).done) continue;
 				co.waiting = y;
-				co.stamp = tick;
+				co.stamp = Time.frameCount;
+				co.fixedStamp = fixedStep;
+				co.endStamp = endOfFramePass;
 				if (y is WaitForSeconds) co.resumeAt = Time.time + ((WaitForSeconds)y).seconds;
 				return;
 			}

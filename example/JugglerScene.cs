@@ -1,0 +1,10 @@
+// The Juggler scene: the main game.
+using UnityEngine;
+
+public static partial class Scenes
+{
+	static void BuildJuggler()
+	{
+		Managers();
+	}
+}

@@ -1,0 +1,37 @@
+// Plays the example's scenes for the tests: a clean engine and clean stand-ins, then the scene loaded by name.
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public static class Play
+{
+	/// <summary>Loads a scene as the game's first scene, with the process state a fresh start would have.</summary>
+	public static void Scene(string name)
+	{
+		PlayerLoop.Reset();
+		Soomla.Store.SoomlaStore.Reset();
+		AdSdks.Reset();
+		CKStoreInitializer.initialized = false;
+		JUGCar.lastClaxonTime = 0f;
+		typeof(JUGFireTrigger).GetField("animationTriggered", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+		Host.Start(name);
+	}
+
+	public static void Do(params string[] lines)
+	{
+		foreach (var line in lines) Host.Do(line);
+	}
+
+	public static GameObject Find(string path) { return Host.Find(path); }
+
+	public static T Get<T>(string path) where T : Component { return Host.Find(path).GetComponent<T>(); }
+
+	/// <summary>The game's code threw nothing while it played.</summary>
+	public static void NoExceptions()
+	{
+		Assert.True(PlayerLoop.exceptions.Count == 0, string.Join("\n", PlayerLoop.exceptions.Select(e => e.ToString())));
+	}
+}
