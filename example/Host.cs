@@ -20,7 +20,7 @@ public static class Host
   drag <x1> <y1> <x2> <y2> <seconds>  pointer pressed, moved and released
   press <path> <method>               a UI button's OnClick: call method on the object at path
   crossfade <path> <state> <seconds> <layer>   the animator controller's part
-  show <path>                         what an object holds
+  show <path>                         what an object holds (paths: a/b/c; Item(Clone)#2 is the second so named)
   balance <itemId>                    a store balance";
 
 	/// <summary>Registers every scene and loads the first one on a clean engine.</summary>
@@ -83,12 +83,17 @@ public static class Host
 		PlayerLoop.Frame();
 	}
 
-	/// <summary>An object by name or "a/b/c" path, active or not.</summary>
+	/// <summary>An object by name or "a/b/c" path, active or not; "name#2" is the second of the siblings so named.</summary>
 	public static GameObject Find(string path)
 	{
-		var parts = path.Split('/');
-		var root = PlayerLoop.Roots().Select(g => g.transform).FirstOrDefault(t => t.name == parts[0]);
-		var found = root == null ? null : parts.Length == 1 ? root : root.Find(string.Join("/", parts.Skip(1)));
+		Transform found = null;
+		foreach (var part in path.Split('/'))
+		{
+			var name = part.Split('#');
+			var among = found == null ? PlayerLoop.Roots().Select(g => g.transform) : found.Cast<Transform>();
+			found = among.Where(t => t.name == name[0]).Skip(name.Length > 1 ? int.Parse(name[1]) - 1 : 0).FirstOrDefault();
+			if (found == null) break;
+		}
 		if (found == null) found = GameObject.Find(path)?.transform;
 		if (found == null) throw new ArgumentException("No object at " + path);
 		return found.gameObject;
@@ -103,7 +108,7 @@ public static class Host
 		var text = go.GetComponent<Text>();
 		if (text != null) s += " text \"" + text.text + "\"";
 		var image = go.GetComponent<Image>();
-		if (image != null) s += " image " + (image.sprite == null ? "blank" : image.sprite.name) + " alpha " + image.color.a + "/" + image.crossFadeAlpha;
+		if (image != null) s += " image " + (image.enabled ? "" : "(disabled) ") + (image.sprite == null ? "blank" : image.sprite.name) + " alpha " + image.color.a + "/" + image.crossFadeAlpha;
 		var button = go.GetComponent<Button>();
 		if (button != null) s += " button " + (button.interactable ? "interactable" : "not interactable");
 		var animator = go.GetComponent<Animator>();

@@ -61,19 +61,23 @@ public static partial class Scenes
 			s.categoriesFile = "StoreCategories";
 		});
 		Add<CKStoreInAppPurchaseInitializer>(Object("InAppPurchaseInitializer"));
+		// The networks' own setup: the reward AdColony names for its placement, the rewards Upsight content unlocks.
+		AdColony.rewardNames["vz_free_goldpack"] = "free_goldpack";
+		Upsight.placementRewards["GET_COINS"] = "video_free_goldpack";
+		Upsight.placementRewards["MINIGAME_COMPLETED"] = "free_goldpack";
 		var ads = Object("AdManager");
 		Add<CKAdManager>(ads);
-		Add<CKVunglePlatform>(Object("Vungle", ads.transform), p => { p.initializationPriorityValue = 5; p.rewardPriorityValue = 10; p.zonePriorityValue = 1; p.afterInitializationDelay = 1f; });
+		Add<CKVunglePlatform>(Object("Vungle", ads.transform), p => { p.initializationPriorityValue = 4; p.rewardPriorityValue = 8; p.zonePriorityValue = 1; p.afterInitializationDelay = 1f; });
 		Add<CKAdColonyPlatform>(Object("AdColony", ads.transform), p =>
 		{
-			p.initializationPriorityValue = 4; p.rewardPriorityValue = 8; p.afterInitializationDelay = 1f;
+			p.initializationPriorityValue = 3; p.rewardPriorityValue = 10; p.afterInitializationDelay = 1f;
 			p.rewardsKeys = new[] { "free_goldpack" };
 			p.rewardKeyToAndroidPlacementId = new[] { "vz_free_goldpack" };
 			p.rewardKeyToIOSPlacementId = new[] { "vz_free_goldpack_ios" };
 		});
-		Add<CKFlurryPlatform>(Object("Flurry", ads.transform), p => { p.initializationPriorityValue = 3; p.rewardPriorityValue = 6; p.zonePriorityValue = 5; });
-		Add<CKUpsightPlatform>(Object("Upsight", ads.transform), p => { p.initializationPriorityValue = 2; p.rewardPriorityValue = 4; p.zonePriorityValue = 10; });
-		Add<CKAdMobPlatform>(Object("AdMob", ads.transform), p => { p.initializationPriorityValue = 1; p.zonePriorityValue = 3; });
+		Add<CKFlurryPlatform>(Object("Flurry", ads.transform), p => { p.initializationPriorityValue = 2; p.rewardPriorityValue = 6; p.zonePriorityValue = 5; });
+		Add<CKUpsightPlatform>(Object("Upsight", ads.transform), p => { p.initializationPriorityValue = 1; p.rewardPriorityValue = 4; p.zonePriorityValue = 10; });
+		Add<CKAdMobPlatform>(Object("AdMob", ads.transform), p => { p.initializationPriorityValue = 5; p.zonePriorityValue = 3; });
 	}
 
 	static Camera MainCamera(Vector3 position, bool orthographic)

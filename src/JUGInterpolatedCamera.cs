@@ -24,7 +24,7 @@ public class JUGInterpolatedCamera : MonoBehaviour {
 		
 		// Jumps longer than one unit snap into place instead of easing. With lerpFactor 0.2, a 0.5
 		// unit move covers 0.1 in the first frame.
-		if (Vector3.Distance(desiredPosition, transform.position) > 1.0F) {
+		if (Vector3.Distance(desiredPosition, previousPosition) > 1.0F) {
 			transform.position = desiredPosition;
 		} else {
 			transform.position = Vector3.Lerp(previousPosition, desiredPosition, lerpFactor);

@@ -14,8 +14,11 @@ public static class Play
 		PlayerLoop.Reset();
 		Soomla.Store.SoomlaStore.Reset();
 		AdSdks.Reset();
+		MasterAudio.SoundsPlayed.Clear();
+		MasterAudio.Playlists.Clear();
 		CKStoreInitializer.initialized = false;
 		JUGCar.lastClaxonTime = 0f;
+		JUGJuggler03FireBallsTarget.EnableFire = false;
 		typeof(JUGFireTrigger).GetField("animationTriggered", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
 		Host.Start(name);
 	}

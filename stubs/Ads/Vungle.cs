@@ -6,6 +6,8 @@ public static class Vungle
 {
 	public static bool adsAvailable = true;
 	public static int adsPlayed;
+	// Host: the share of the video the viewer watches before closing it.
+	public static double watchedShare = 1;
 
 	public static event Action<double, double> onAdViewedEvent;
 
@@ -34,7 +36,7 @@ public static class Vungle
 		{
 			playing = false;
 			if (onAdViewedEvent != null)
-				onAdViewedEvent(AdSdks.AdSeconds, AdSdks.AdSeconds);
+				onAdViewedEvent(watchedShare * AdSdks.AdSeconds, AdSdks.AdSeconds);
 		});
 	}
 
@@ -42,6 +44,7 @@ public static class Vungle
 	{
 		adsAvailable = true;
 		adsPlayed = 0;
+		watchedShare = 1;
 		onAdViewedEvent = null;
 		initialized = false;
 		playing = false;

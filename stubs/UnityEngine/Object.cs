@@ -15,7 +15,7 @@ namespace UnityEngine
 		string objectName;
 		public virtual string name { get { return objectName; } set { objectName = value; } }
 		public HideFlags hideFlags { get; set; }
-		internal bool destroyed;
+		internal bool destroyed, dying;
 
 		public static implicit operator bool(Object o) { return !ReferenceEquals(o, null) && !o.destroyed; }
 		public static bool operator ==(Object a, Object b)
@@ -28,7 +28,12 @@ namespace UnityEngine
 		public override string ToString() { return name; }
 
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }
-		public static void Destroy(Object obj, float t) { if (obj) PlayerLoop.ScheduleDestroy(obj, t); }
+		public static void Destroy(Object obj, float t)
+		{
+			if (!obj) return;
+			if (t <= 0f) obj.dying = true;
+			PlayerLoop.ScheduleDestroy(obj, t);
+		}
 		public static void DontDestroyOnLoad(Object obj)
 		{
 			var go = obj as GameObject ?? (obj as Component)?.gameObject;
@@ -67,6 +72,10 @@ namespace UnityEngine
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, false) { }
+		public GameObject(string name, params Type[] components) : this(name, components.Contains(typeof(RectTransform)))
+		{
+			foreach (var type in components) if (!typeof(Transform).IsAssignableFrom(type)) AddComponent(type);
+		}
 		internal GameObject(string name, bool rect)
 		{
 			this.name = name;

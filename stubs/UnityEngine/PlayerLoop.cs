@@ -53,7 +53,9 @@ namespace UnityEngine
 		/// <summary>Destroys everything, even what DontDestroyOnLoad kept, and sets time, input and prefs back.</summary>
 		public static void Reset()
 		{
-			foreach (var go in objects.ToList()) if (go.transform.parent == null) DestroyNow(go);
+			// Twice: an OnDestroy may make a new root (a singleton's Instance asked for during the teardown).
+			for (int pass = 0; pass < 2; pass++)
+				foreach (var go in objects.ToList()) if (go.transform.parent == null) DestroyNow(go);
 			objects.Clear(); invokes.Clear(); coroutines.Clear(); updaters.Clear(); destroys.Clear(); exceptions.Clear();
 			pendingLoad = null;
 			Time.Reset(); Input.Reset(); PlayerPrefs.DeleteAll(); Debug.lines.Clear(); Social.shown.Clear();
@@ -101,7 +103,7 @@ namespace UnityEngine
 			{
 				var name = pendingLoad;
 				pendingLoad = null;
-				foreach (var go in objects.ToList()) if (go.transform.parent == null && !go.keep) DestroyNow(go);
+				foreach (var go in objects.ToList()) if (go.transform.parent == null && !go.keep && go.hideFlags != HideFlags.HideAndDontSave) DestroyNow(go);
 				LoadScene(name);
 			}
 			Input.EndFrame();
@@ -122,7 +124,15 @@ namespace UnityEngine
 				}
 		}
 
-		static List<MonoBehaviour> Pending() { return Live().Where(m => m.awoken && !m.started && m.enabled && !m.destroyed).ToList(); }
+		/// <summary>Behaviours not yet started; one destroyed before its first frame never starts.</summary>
+		static List<MonoBehaviour> Pending() { return Live().Where(m => m.awoken && !m.started && m.enabled && !m.destroyed && !Dying(m)).ToList(); }
+
+		static bool Dying(Component c)
+		{
+			if (c.dying) return true;
+			for (var t = c.transform; t != null; t = t.parent) if (t.gameObject.dying) return true;
+			return false;
+		}
 
 		static void Broadcast(string message)
 		{
