@@ -42,7 +42,9 @@ public class JugglerTests
 	[Fact]
 	public void Store_and_minigame_buttons_hide_the_banner_before_loading_and_quit_asks_the_phone_to_quit()
 	{
-		Start("wait 10.1", "press GameManager LoadStore");
+		Start("wait 10.1");
+		Assert.True(AdMob.bannerShown);
+		Play.Do("press GameManager LoadStore");
 		Assert.False(AdMob.bannerShown);
 		Assert.Equal("Store", Application.loadedLevelName);
 		Play.Do("press Canvas/Back RequestLoadScene");
