@@ -369,8 +369,11 @@ public static partial class Scenes
 		State<JUGJuggler01Juggling0Balls>(j1, "Juggling0Balls", s => { s.ballsManager = j1.props; s.ballLauncher = ballLauncher; s.targetPosition = stage; });
 		State<JUGJuggler01Juggling1Balls>(j1, "Juggling1Balls", Balls, J);
 		State<JUGJuggler01Juggling2Balls>(j1, "Juggling2Balls", Balls, J);
-		State<JUGJuggler01Juggling3Balls>(j1, "Juggling3Balls", Balls, J);
-		State<JUGJuggler01Juggling4Balls>(j1, "Juggling4Balls", Balls, J);
+		// Flight times as the scene tunes them: a prop must land after the catching hand's throw of that beat has left it
+		// and before its next throw. With the code's defaults (three: 0.5 s, the left hand reading its next throw time
+		// before the right sets it; four: left 0.4 s, landing as the right hand throws) props wait at the catchers.
+		State<JUGJuggler01Juggling3Balls>(j1, "Juggling3Balls", s => { Balls(s); s.airTime = 0.75f; }, J);
+		State<JUGJuggler01Juggling4Balls>(j1, "Juggling4Balls", s => { Balls(s); s.leftAireTime = 0.6f; }, J);
 		State<JUGJuggler01Juggling5Balls>(j1, "Juggling5Balls", s => { Balls(s); s.tapArrow = tapArrow; }, J);
 		State<JUGJuggler01JugglingTrickFinal>(j1, "JugglingTrickFinal", s =>
 		{
@@ -395,8 +398,8 @@ public static partial class Scenes
 		State<JUGJuggler02Juggling0Clubs>(j2, "Juggling0Balls", s => { s.clubsManager = j2.props; s.clubLauncher = clubLauncher; s.targetPosition = stage; });
 		State<JUGJuggler02Juggling1Clubs>(j2, "Juggling1Balls", Clubs, J);
 		State<JUGJuggler02Juggling2Clubs>(j2, "Juggling2Balls", Clubs, J);
-		State<JUGJuggler02Juggling3Clubs>(j2, "Juggling3Balls", Clubs, J);
-		State<JUGJuggler02Juggling4Clubs>(j2, "Juggling4Balls", Clubs, J);
+		State<JUGJuggler02Juggling3Clubs>(j2, "Juggling3Balls", s => { Clubs(s); s.airTime = 0.75f; }, J);
+		State<JUGJuggler02Juggling4Clubs>(j2, "Juggling4Balls", s => { Clubs(s); s.leftAireTime = 0.6f; }, J);
 		State<JUGJuggler02Juggling5Clubs>(j2, "Juggling5Balls", Clubs, J);
 		State<JUGJuggler02JugglingTrickFinal>(j2, "JugglingTrickFinal", s =>
 		{

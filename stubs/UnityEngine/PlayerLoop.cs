@@ -58,6 +58,7 @@ namespace UnityEngine
 				foreach (var go in objects.ToList()) if (go.transform.parent == null) DestroyNow(go);
 			objects.Clear(); invokes.Clear(); coroutines.Clear(); updaters.Clear(); destroys.Clear(); exceptions.Clear();
 			pendingLoad = null;
+			fixedStep = endOfFramePass = 0;
 			Time.Reset(); Input.Reset(); PlayerPrefs.DeleteAll(); Debug.lines.Clear(); Social.shown.Clear();
 			Application.quitRequested = false;
 		}
@@ -74,9 +75,9 @@ namespace UnityEngine
 			RunStarts();
 			while (Time.fixedTime + Time.fixedDeltaTime <= Time.frameTime + 1e-5f)
 			{
-				Time.fixedTime += Time.fixedDeltaTime;
-				Time.inFixedStep = true;
 				fixedStep++;
+				Time.fixedTime = fixedStep * Time.fixedDeltaTime;
+				Time.inFixedStep = true;
 				Physics.Step(Time.fixedDeltaTime);
 				Broadcast("FixedUpdate");
 				Resume(Phase.Fixed);

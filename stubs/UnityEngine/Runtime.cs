@@ -12,6 +12,7 @@ namespace UnityEngine
 		internal static float frameTime;
 		internal static bool inFixedStep;
 		static float frameDelta;
+		static double clock;
 		public static float timeScale = 1f;
 		public static float fixedDeltaTime = 0.02f;
 		public static float fixedTime { get; internal set; }
@@ -26,13 +27,14 @@ namespace UnityEngine
 			unscaledDeltaTime = seconds;
 			realtimeSinceStartup += seconds;
 			frameDelta = seconds * timeScale;
-			frameTime += frameDelta;
+			clock += frameDelta;
+			frameTime = (float)clock;
 			frameCount++;
 		}
 
 		internal static void Reset()
 		{
-			frameTime = frameDelta = 0f; fixedTime = 0f; timeScale = 1f; inFixedStep = false;
+			frameTime = frameDelta = 0f; clock = 0; fixedTime = 0f; timeScale = 1f; inFixedStep = false;
 			unscaledDeltaTime = realtimeSinceStartup = 0f; frameCount = 0;
 		}
 	}
