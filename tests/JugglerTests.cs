@@ -9,11 +9,8 @@ using Xunit;
 
 public class JugglerTests
 {
-	// The start cutscene plays from 1 s to 2.5 s.
-	const string Started = "wait 2.6";
 	// The start cutscene's timeline brings the balls juggler to call for balls: the launcher is up 3.5 s later.
 	const string CallForBalls = "crossfade Juggler01 Juggling0Balls 0.25 1";
-	const string Serve = "drag 960 140 700 420 0.3";
 	const string Flick = "drag 300 600 900 600 0.15";
 	const string Honk = "click 250 250";
 
@@ -25,9 +22,8 @@ public class JugglerTests
 		Play.Do(input);
 	}
 
-	static string[] Cutscenes() { return Debug.lines.Where(l => l.StartsWith("Cutscene: play ")).Select(l => l.Substring(15)).ToArray(); }
 
-	static bool Played(string cutscene) { return Cutscenes().Contains(cutscene); }
+	static bool Played(string cutscene) { return Play.Cutscenes().Contains(cutscene); }
 
 	static bool Hidden(string path) { return Play.Get<Animator>(path).GetBool("hidden"); }
 
@@ -64,9 +60,9 @@ public class JugglerTests
 		Start();
 		Assert.True(Cinematics.disallowCutscenes);
 		Play.Do("wait 0.9");
-		Assert.Empty(Cutscenes());
+		Assert.Empty(Play.Cutscenes());
 		Play.Do("wait 0.2");
-		Assert.Equal(new[] { "Juggler01StartGame" }, Cutscenes());
+		Assert.Equal(new[] { "Juggler01StartGame" }, Play.Cutscenes());
 		Assert.False(Cinematics.disallowCutscenes);
 		Assert.Equal(new[] { true, false, false }, new[] { "Juggler01", "Juggler02", "Juggler03" }.Select(j => Play.Find(j).activeSelf));
 		Play.Do("wait 8.8");
@@ -82,14 +78,14 @@ public class JugglerTests
 	[Fact]
 	public void Switch_button_brings_in_the_next_owned_juggler_and_the_buttons_hide_until_its_cutscene_ends()
 	{
-		Start(Started);
+		Start(Play.Started);
 		StoreInventory.GiveItem("character_clubs", 1);
 		Assert.False(Hidden("Canvas/ChangeJuggler/SwitchJugglerButton"));
 		Assert.True(Play.Find("Canvas/CoopButton").activeSelf);
 		Play.Do("press GameManager ChangeJuggler");
 		Assert.True(StoreInventory.IsVirtualGoodEquipped("character_clubs"));
 		Assert.Equal(1, Cinematics.activeJugglerIndex);
-		Assert.Equal("Juggler02ChangeToJuggler", Cutscenes().Last());
+		Assert.Equal("Juggler02ChangeToJuggler", Play.Cutscenes().Last());
 		Assert.True(Hidden("Canvas/ChangeJuggler"));
 		Assert.True(Hidden("Canvas/ChangeJuggler/SwitchJugglerButton"));
 		Assert.False(Play.Get<Button>("Canvas/ChangeJuggler/SwitchJugglerButton").interactable);
@@ -106,7 +102,7 @@ public class JugglerTests
 	[Fact]
 	public void A_pan_on_the_raised_launcher_serves_a_ball_and_the_juggler_plays_his_first_trick()
 	{
-		Start(Started, CallForBalls, "wait 4.5");
+		Start(Play.Started, CallForBalls, "wait 4.5");
 		var launcher = Play.Get<JUGCameraBallLauncher>("BallLauncher");
 		Assert.True(Vector3.Distance(Play.Find("LauncherShow").transform.position, launcher.transform.position) < 0.01f);
 		Assert.Equal("balls_1", launcher.renderer.material.name);
@@ -115,13 +111,13 @@ public class JugglerTests
 		Assert.True(launcher.IsHidden());
 		Play.Do("wait 1.5");
 		Assert.False(launcher.IsHidden());
-		Play.Do(Serve);
+		Play.Do(Play.Serve);
 		Assert.True(Cinematics.disallowCutscenes);
 		Play.Do("wait 1.2");
 		Assert.Equal(0, Cinematics.GetTrickNumber());
 		Play.Do("wait 0.5");
 		Assert.Equal(1, Cinematics.GetTrickNumber());
-		Assert.Equal("Juggler01Trick1", Cutscenes().Last());
+		Assert.Equal("Juggler01Trick1", Play.Cutscenes().Last());
 		Assert.True(launcher.IsHidden());
 		Assert.False(Cinematics.disallowCutscenes);
 		Play.NoExceptions();
@@ -130,7 +126,7 @@ public class JugglerTests
 	[Fact]
 	public void After_ten_idle_seconds_the_juggler_gets_bored_and_taps_on_him_and_on_a_car_bring_him_back()
 	{
-		Start(Started, CallForBalls, "wait 9.8");
+		Start(Play.Started, CallForBalls, "wait 9.8");
 		Assert.False(Played("Juggler01Bored"));
 		Play.Do("wait 0.3");
 		Assert.True(Played("Juggler01Bored"));
@@ -153,13 +149,13 @@ public class JugglerTests
 	[Fact]
 	public void A_flick_on_the_wind_board_blows_the_balls_in_the_air_and_plays_the_wind_cutscene()
 	{
-		Start(Started, Flick);
+		Start(Play.Started, Flick);
 		var wind = Play.Get<ParticleSystem>("WindBoard/Wind");
 		Assert.True(wind.isPlaying);
 		Assert.False(Played("Juggler01Wind"));
-		Play.Do(CallForBalls, "wait 4.5", Serve, "wait 2", "crossfade Juggler01 Juggling1Balls 0.25 1", "wait 2.5");
+		Play.Do(CallForBalls, "wait 4.5", Play.Serve, "wait 2", "crossfade Juggler01 Juggling1Balls 0.25 1", "wait 2.5");
 		Play.Do(Flick);
-		Assert.Equal("Juggler01Wind", Cutscenes().Last());
+		Assert.Equal("Juggler01Wind", Play.Cutscenes().Last());
 		Assert.Equal(0, Cinematics.GetTrickNumber());
 		// The wind pushes toward screen right (world +z) whatever ball is in the air during its two seconds.
 		var push = 0f;
@@ -176,8 +172,8 @@ public class JugglerTests
 	[Fact]
 	public void Two_quick_honks_play_the_claxon_cutscene_and_launched_cars_drive_away_and_come_back()
 	{
-		Start(Started, Honk, "wait 0.3", Honk);
-		Assert.Equal("Juggler01CarClaxon", Cutscenes().Last());
+		Start(Play.Started, Honk, "wait 0.3", Honk);
+		Assert.Equal("Juggler01CarClaxon", Play.Cutscenes().Last());
 		Assert.True(Play.Get<JUGCar>("Cars/Car1").irritating);
 		var car = Play.Find("Cars/Car1").transform;
 		var home = car.position;
@@ -191,16 +187,16 @@ public class JugglerTests
 	[Fact]
 	public void After_the_last_trick_five_free_seconds_play_the_traffic_light_cutscene()
 	{
-		Start(Started, "crossfade Juggler01 Juggling5Balls 0.25 1", "wait 0.5", "click 640 300");
-		Assert.Equal("Juggler01LastTrick", Cutscenes().Last());
+		Start(Play.Started, "crossfade Juggler01 Juggling5Balls 0.25 1", "wait 0.5", "click 640 300");
+		Assert.Equal("Juggler01LastTrick", Play.Cutscenes().Last());
 		Assert.True(Cinematics.LastTrickPlayed);
 		Play.Do("crossfade Juggler01 Empty 0.25 1", "wait 1.6");
 		Assert.False(Hidden("Trafficlight"));
 		Assert.False(Hidden("Canvas/TrafficlightArrow"));
 		Play.Do("wait 4.7");
-		Assert.Equal("Juggler01LastTrick", Cutscenes().Last());
+		Assert.Equal("Juggler01LastTrick", Play.Cutscenes().Last());
 		Play.Do("wait 0.5");
-		Assert.Equal("Juggler01TrafficLight", Cutscenes().Last());
+		Assert.Equal("Juggler01TrafficLight", Play.Cutscenes().Last());
 		Play.Do("wait 0.1");
 		Assert.False(Cinematics.LastTrickPlayed);
 		Assert.True(Hidden("Trafficlight"));
@@ -209,7 +205,7 @@ public class JugglerTests
 	[Fact]
 	public void The_balls_juggler_turns_his_head_to_the_girl_by_IK_and_back()
 	{
-		Start(Started);
+		Start(Play.Started);
 		var head = Play.Find("Juggler01/HeadTarget").transform;
 		var rest = head.position;
 		var look = Play.Get<LookAtIK>("Juggler01").solver;
@@ -237,27 +233,27 @@ public class JugglerTests
 		StoreInventory.EquipVirtualGood("character_fire");
 		Play.Do("wait 1.1");
 		Assert.Equal(2, Cinematics.activeJugglerIndex);
-		Assert.Equal(new[] { "Juggler03StartGame" }, Cutscenes());
+		Assert.Equal(new[] { "Juggler03StartGame" }, Play.Cutscenes());
 		Assert.Equal(new[] { false, false, true }, new[] { "Juggler01", "Juggler02", "Juggler03" }.Select(j => Play.Find(j).activeSelf));
 		Start();
 		StoreInventory.UnEquipVirtualGood("character_balls");
 		Play.Do("wait 1.1");
 		Assert.Contains("Error: No juggler equipped", Debug.lines);
 		Assert.Equal(0, Cinematics.activeJugglerIndex);
-		Assert.Equal(new[] { "Juggler01StartGame" }, Cutscenes());
+		Assert.Equal(new[] { "Juggler01StartGame" }, Play.Cutscenes());
 		Assert.True(Play.Find("Juggler01").activeSelf);
 	}
 
 	[Fact]
 	public void ChangeJuggler_skips_a_juggler_not_owned_and_shows_the_buy_alert_when_neither_next_is_owned()
 	{
-		Start(Started, "press GameManager ChangeJuggler");
+		Start(Play.Started, "press GameManager ChangeJuggler");
 		Assert.True(Play.Find("Canvas/BuyJugglerAlert").activeSelf);
-		Assert.Equal(new[] { "Juggler01StartGame" }, Cutscenes());
+		Assert.Equal(new[] { "Juggler01StartGame" }, Play.Cutscenes());
 		StoreInventory.GiveItem("character_fire", 1);
 		Play.Do("press GameManager ChangeJuggler");
 		Assert.Equal(2, Cinematics.activeJugglerIndex);
-		Assert.Equal("Juggler03ChangeToJuggler", Cutscenes().Last());
+		Assert.Equal("Juggler03ChangeToJuggler", Play.Cutscenes().Last());
 		Assert.True(StoreInventory.IsVirtualGoodEquipped("character_fire"));
 	}
 
@@ -277,21 +273,21 @@ public class JugglerTests
 		Assert.False(c.CanPlayCutscene());
 		askAll();
 		Assert.False(c.PlayingCutscene);
-		Assert.Equal(new[] { "Juggler01StartGame" }, Cutscenes());
+		Assert.Equal(new[] { "Juggler01StartGame" }, Play.Cutscenes());
 		c.disallowCutscenes = false;
 		c.PlayWindCutscene();
 		Assert.True(c.PlayingCutscene);
-		Assert.Equal("Juggler01Wind", Cutscenes().Last());
+		Assert.Equal("Juggler01Wind", Play.Cutscenes().Last());
 	}
 
 	[Fact]
 	public void The_trick_run_counts_served_props_keeps_the_last_trick_and_ends_with_any_other_cutscene()
 	{
-		Start(Started);
+		Start(Play.Started);
 		var juggler = Play.Find("Juggler01");
 		for (int i = 0; i < 3; i++) juggler.SendMessage("RequestPerformNextTrick");
 		Assert.Equal(3, Cinematics.GetTrickNumber());
-		Assert.Equal(new[] { "Juggler01Trick1", "Juggler01Trick2", "Juggler01Trick3" }, Cutscenes().Skip(1));
+		Assert.Equal(new[] { "Juggler01Trick1", "Juggler01Trick2", "Juggler01Trick3" }, Play.Cutscenes().Skip(1));
 		Cinematics.PlayLastTrickCutscene();
 		Play.Do("wait 1.6");
 		Assert.True(Cinematics.LastTrickPlayed);
@@ -299,7 +295,7 @@ public class JugglerTests
 		// Past trick two the coop button shows.
 		Assert.False(Hidden("Canvas/CoopButton"));
 		Play.Do(Honk, Honk, "wait 0.1");
-		Assert.Equal("Juggler01CarClaxon", Cutscenes().Last());
+		Assert.Equal("Juggler01CarClaxon", Play.Cutscenes().Last());
 		Assert.Equal(0, Cinematics.GetTrickNumber());
 		Assert.False(Cinematics.LastTrickPlayed);
 		Assert.True(Hidden("Canvas/CoopButton"));
@@ -308,12 +304,12 @@ public class JugglerTests
 	[Fact]
 	public void Two_honks_within_a_second_make_the_car_irritating_for_five_seconds_and_honks_further_apart_do_not()
 	{
-		Start(Started, Honk, "wait 1.1", Honk);
+		Start(Play.Started, Honk, "wait 1.1", Honk);
 		var car = Play.Get<JUGCar>("Cars/Car1");
-		Assert.Equal(new[] { "Juggler01StartGame" }, Cutscenes());
+		Assert.Equal(new[] { "Juggler01StartGame" }, Play.Cutscenes());
 		Assert.False(car.irritating);
 		Play.Do("wait 0.8", Honk);
-		Assert.Equal("Juggler01CarClaxon", Cutscenes().Last());
+		Assert.Equal("Juggler01CarClaxon", Play.Cutscenes().Last());
 		Assert.True(car.irritating);
 		Play.Do("wait 4.8");
 		Assert.True(car.irritating);
@@ -324,7 +320,7 @@ public class JugglerTests
 	[Fact]
 	public void The_traffic_light_waits_for_five_unbroken_free_seconds()
 	{
-		Start(Started);
+		Start(Play.Started);
 		Cinematics.PlayLastTrickCutscene();
 		Play.Do("wait 4.5");
 		Assert.False(Hidden("Trafficlight"));
@@ -334,8 +330,8 @@ public class JugglerTests
 		Assert.True(Hidden("Trafficlight"));
 		Cinematics.disallowCutscenes = false;
 		Play.Do("wait 4.8");
-		Assert.Equal("Juggler01LastTrick", Cutscenes().Last());
+		Assert.Equal("Juggler01LastTrick", Play.Cutscenes().Last());
 		Play.Do("wait 0.4");
-		Assert.Equal("Juggler01TrafficLight", Cutscenes().Last());
+		Assert.Equal("Juggler01TrafficLight", Play.Cutscenes().Last());
 	}
 }

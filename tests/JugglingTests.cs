@@ -9,8 +9,6 @@ using Xunit;
 
 public class JugglingTests
 {
-	const string Started = "wait 2.6";
-	const string Serve = "drag 960 140 700 420 0.3";
 	const string Into1 = "crossfade Juggler01 Juggling1Balls 0.25 1";
 	const string Into3 = "crossfade Juggler01 Juggling3Balls 0.25 1";
 	const string Leave = "crossfade Juggler01 Empty 0.25 1";
@@ -24,7 +22,6 @@ public class JugglingTests
 	}
 	static Transform Bone(string juggler, string side) { return Play.Find(juggler + "/" + side + "Hand/Target/Bone").transform; }
 	static string Names(System.Collections.Generic.IEnumerable<JUGJugglerBall> balls) { return string.Concat(balls.Select(b => b.name)); }
-	static string[] Cutscenes() { return Debug.lines.Where(l => l.StartsWith("Cutscene: play ")).Select(l => l.Substring(15)).ToArray(); }
 	static int Count(string line) { return Debug.lines.Count(l => l == line); }
 
 	/// <summary>The scene with a juggler other than the first equipped before the game picks one.</summary>
@@ -75,7 +72,7 @@ public class JugglingTests
 	[Fact]
 	public void Served_balls_are_juggled_with_one_ball_then_three_thrown_and_caught_by_the_hands()
 	{
-		Start(null, Started, "crossfade Juggler01 Juggling0Balls 0.25 1", "wait 4.5", Serve, "wait 2", Into1, "wait 6", Serve, "wait 2", Into3, "wait 6");
+		Start(null, Play.Started, "crossfade Juggler01 Juggling0Balls 0.25 1", "wait 4.5", Play.Serve, "wait 2", Into1, "wait 6", Play.Serve, "wait 2", Into3, "wait 6");
 		Assert.Equal(new[] { "START RIGHT Juggling1Balls", "START LEFT Juggling1Balls", "STOP LEFT Juggling1Balls", "STOP RIGHT Juggling1Balls", "START RIGHT Juggling3Balls", "START LEFT Juggling3Balls" },
 			Debug.lines.Where(l => l.StartsWith("START") || l.StartsWith("STOP")).Select(l => l.Split(" AT ")[0]));
 		Assert.DoesNotContain(Debug.lines, Dropped);
@@ -91,15 +88,15 @@ public class JugglingTests
 	[Fact]
 	public void A_hold_starts_the_fire_jugglers_trick_and_his_fire_held_on_a_trigger_plays_its_result_scene()
 	{
-		Start("character_fire", Started, "hold 640 360 0.3");
-		Assert.Equal("Juggler03Trick1", Cutscenes().Last());
+		Start("character_fire", Play.Started, "hold 640 360 0.3");
+		Assert.Equal("Juggler03Trick1", Play.Cutscenes().Last());
 		// The trick's timeline: the player aims the fire.
 		Play.Do("crossfade Juggler03 FireUser 0.25 1", "wait 0.5");
 		var flame = Play.Find("Juggler03/HeadTarget/FirePosition").GetComponentInChildren<ParticleSystem>();
 		Assert.True(flame.isPlaying);
 		Assert.True(flame.collider.enabled);
 		Play.Do("hold 640 120 1.5");
-		Assert.Equal("Juggler03FireHitCamera", Cutscenes().Last());
+		Assert.Equal("Juggler03FireHitCamera", Play.Cutscenes().Last());
 		Assert.Contains("Interrupting with FIRE_HIT_CAMERA_CUTSCENE", Debug.lines);
 		Play.NoExceptions();
 	}
@@ -109,7 +106,7 @@ public class JugglingTests
 	[Fact]
 	public void Entering_Juggling1Balls_throws_ball_1_from_the_right_hand_and_catches_it_back_on_time_into_that_hands_queue()
 	{
-		Start(null, Started, Into1);
+		Start(null, Play.Started, Into1);
 		var ball = Ball(1);
 		var bone = Bone("Juggler01", "Right");
 		Until(() => ball.transform.parent == bone);
@@ -138,7 +135,7 @@ public class JugglingTests
 	[Fact]
 	public void Three_balls_alternate_hands_and_the_right_hand_stops_only_once_it_has_thrown_more_than_the_left()
 	{
-		Start(null, Started, Into3);
+		Start(null, Play.Started, Into3);
 		var throws = Throws(3f);
 		Assert.StartsWith("RLRLRLRL", throws);
 		Play.Do(Leave);
@@ -152,7 +149,7 @@ public class JugglingTests
 	[Fact]
 	public void A_ball_caught_by_the_wrong_hand_is_refused_and_the_hand_keeps_waiting()
 	{
-		Start(null, Started, Into1, "wait 0.5");
+		Start(null, Play.Started, Into1, "wait 0.5");
 		var right = Play.Get<JUGJugglerHandPhysicsController>("Juggler01/RightHand");
 		JUGJugglerBall one = Ball(1), two = Ball(2);
 		Assert.False(right.notifier.OnBallReceived(two));
@@ -170,7 +167,7 @@ public class JugglingTests
 	[Fact]
 	public void LetFallBalls_frees_every_ball_and_on_leaving_refills_the_common_queue_in_order_1_to_6()
 	{
-		Start(null, Started, "crossfade Juggler01 Juggling0Balls 0.25 1", "wait 0.5", Into3, "wait 2");
+		Start(null, Play.Started, "crossfade Juggler01 Juggling0Balls 0.25 1", "wait 0.5", Into3, "wait 2");
 		Assert.NotEqual("123456", Names(Balls.commonQueue));
 		Play.Do("crossfade Juggler01 LetFallBalls 0.25 1", "wait 1");
 		// Ball 1, in the air when the juggler let go, falls on.
@@ -195,7 +192,7 @@ public class JugglingTests
 	public void A_run_ending_at_trick_0_hands_the_hands_back_to_the_animator_and_refills_the_queue_while_a_trick_keeps_them()
 	{
 		var hand = new Func<IKEffector>(() => Play.Get<FullBodyBipedIK>("Juggler01").solver.rightHandEffector);
-		Start(null, Started, Into1, "wait 2", Into3, "wait 2");
+		Start(null, Play.Started, Into1, "wait 2", Into3, "wait 2");
 		Assert.Equal(1f, hand().positionWeight);
 		Play.Do(Leave, "wait 1.5");
 		Assert.Equal(0f, hand().positionWeight);
@@ -203,7 +200,7 @@ public class JugglingTests
 		Play.Do("wait 1.5");
 		Assert.Equal("123456", Names(Balls.commonQueue));
 
-		Start(null, Started, Into1, "wait 2", Into3, "wait 2");
+		Start(null, Play.Started, Into1, "wait 2", Into3, "wait 2");
 		// A served ball: the run goes on with the next trick.
 		Cinematics.PlayNextTrickCutscene();
 		Play.Do(Leave, "wait 3");
@@ -216,7 +213,7 @@ public class JugglingTests
 	[Fact]
 	public void The_music_manager_triggers_each_requested_clip_at_the_next_loop_boundary_and_no_more_than_maxClips()
 	{
-		Start(null, Started, "crossfade Juggler01 Juggling0Balls 0.25 1", "wait 0.3");
+		Start(null, Play.Started, "crossfade Juggler01 Juggling0Balls 0.25 1", "wait 0.3");
 		const string next = "MasterAudio: next clip on Juggler01PlaylistController";
 		var music = Play.Get<JUGJugglerMusicManager>("Juggler01/Music");
 		Assert.Equal("Juggler01", MasterAudio.Controller("Juggler01PlaylistController").PlaylistName);
@@ -241,7 +238,7 @@ public class JugglingTests
 	public void The_IK_controller_blends_a_hand_from_0_to_1_over_the_given_time_and_wont_start_from_a_part_way_weight()
 	{
 		// Juggling1Balls blends the right hand to IK over 0.4 s as it starts.
-		Start(null, Started, Into1);
+		Start(null, Play.Started, Into1);
 		var solver = Play.Get<FullBodyBipedIK>("Juggler01").solver;
 		var ik = Play.Get<JUGBodyIKController>("Juggler01");
 		Until(() => Debug.lines.Any(l => l.StartsWith("START RIGHT")));
@@ -267,7 +264,7 @@ public class JugglingTests
 	[Fact]
 	public void A_club_makes_one_full_turn_over_its_flight()
 	{
-		Start("character_clubs", Started, "crossfade Juggler02 Juggling1Balls 0.25 1");
+		Start("character_clubs", Play.Started, "crossfade Juggler02 Juggling1Balls 0.25 1");
 		var club = Play.Get<JUGJugglerClub>("Juggler02/Clubs/1");
 		var bone = Bone("Juggler02", "Right");
 		Until(() => club.transform.parent == bone);
@@ -290,7 +287,7 @@ public class JugglingTests
 	[Fact]
 	public void The_fire_follows_the_touch_on_its_plane_and_a_trigger_held_past_timeToTrigger_interrupts_once_until_timeToRetrigger()
 	{
-		Start("character_fire", Started, "crossfade Juggler03 FireUser 0.25 1", "wait 0.6");
+		Start("character_fire", Play.Started, "crossfade Juggler03 FireUser 0.25 1", "wait 0.6");
 		var head = Play.Find("Juggler03/HeadTarget").transform;
 		Input.hostTouches.Add(new Touch { position = new Vector2(400f, 300f), phase = TouchPhase.Moved });
 		Play.Do("wait 0.1");
@@ -304,7 +301,7 @@ public class JugglingTests
 		// The fire stays where it was aimed.
 		Play.Do("wait 0.4");
 		Assert.Equal(1, Count(underAttack));
-		Assert.Equal("Juggler03FireUnderAttack", Cutscenes().Last());
+		Assert.Equal("Juggler03FireUnderAttack", Play.Cutscenes().Last());
 		Play.Do("wait 2", "hold 1030 420 2", "hold 640 360 0.1");
 		Assert.Equal(0, Count(fireBalls));
 		Play.Do("wait 26");

@@ -8,6 +8,13 @@ using Xunit;
 
 public static class Play
 {
+	// Juggler scene input: the start cutscene plays from 1 s to 2.5 s; a pan on the raised launcher serves a prop.
+	public const string Started = "wait 2.6";
+	public const string Serve = "drag 960 140 700 420 0.3";
+
+	/// <summary>The cutscenes played so far, in order.</summary>
+	public static string[] Cutscenes() { return Debug.lines.Where(l => l.StartsWith("Cutscene: play ")).Select(l => l.Substring(15)).ToArray(); }
+
 	/// <summary>Loads a scene as the game's first scene, with the process state a fresh start would have.</summary>
 	public static void Scene(string name)
 	{
