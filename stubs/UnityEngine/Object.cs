@@ -151,7 +151,6 @@ namespace UnityEngine
 		{
 			return PlayerLoop.objects.Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
 		}
-		public static GameObject FindWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
 	}
 
 	public class Component : Object
@@ -190,12 +189,6 @@ namespace UnityEngine
 			}
 			return default(T);
 		}
-		public T[] GetComponentsInParent<T>()
-		{
-			var list = new List<T>();
-			for (var t = transform; t != null; t = t.parent) list.AddRange(t.GetComponents<T>());
-			return list.ToArray();
-		}
 
 		public void SendMessage(string method) { SendMessage(method, null); }
 		public void SendMessage(string method, object value)
@@ -219,7 +212,6 @@ namespace UnityEngine
 				PlayerLoop.EnabledChanged(this);
 			}
 		}
-		public bool isActiveAndEnabled { get { return enabledValue && gameObject.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -231,15 +223,12 @@ namespace UnityEngine
 		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.stopped = true; }
 		public void StopCoroutine(IEnumerator routine) { PlayerLoop.StopCoroutines(this, routine); }
 		public void StopCoroutine(string method) { PlayerLoop.StopCoroutines(this, method); }
-		public void StopAllCoroutines() { PlayerLoop.StopCoroutines(this, null); }
 
 		public void Invoke(string method, float time) { PlayerLoop.invokes.Add(new PlayerLoop.Invocation { target = this, method = method, time = Time.time + time, repeat = -1 }); }
 		public void InvokeRepeating(string method, float time, float repeatRate) { PlayerLoop.invokes.Add(new PlayerLoop.Invocation { target = this, method = method, time = Time.time + time, repeat = repeatRate }); }
 		public void CancelInvoke() { PlayerLoop.invokes.RemoveAll(i => i.target == (object)this); }
 		public void CancelInvoke(string method) { PlayerLoop.invokes.RemoveAll(i => i.target == (object)this && i.method == method); }
-		public bool IsInvoking(string method) { return PlayerLoop.invokes.Any(i => i.target == (object)this && i.method == method); }
 
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	public sealed class Coroutine

@@ -107,7 +107,6 @@ namespace UnityEngine
 				foreach (var go in objects.ToList()) if (go.transform.parent == null && !go.keep && go.hideFlags != HideFlags.HideAndDontSave) DestroyNow(go);
 				LoadScene(name);
 			}
-			Input.EndFrame();
 		}
 
 		static IEnumerable<MonoBehaviour> Live()

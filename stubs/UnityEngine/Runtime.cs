@@ -19,13 +19,11 @@ namespace UnityEngine
 		public static float time { get { return inFixedStep ? fixedTime : frameTime; } }
 		public static float deltaTime { get { return inFixedStep ? fixedDeltaTime : frameDelta; } }
 		public static float unscaledDeltaTime { get; private set; }
-		public static float realtimeSinceStartup { get; private set; }
 		public static int frameCount { get; private set; }
 
 		internal static void BeginFrame(float seconds)
 		{
 			unscaledDeltaTime = seconds;
-			realtimeSinceStartup += seconds;
 			frameDelta = seconds * timeScale;
 			clock += frameDelta;
 			frameTime = (float)clock;
@@ -35,7 +33,7 @@ namespace UnityEngine
 		internal static void Reset()
 		{
 			frameTime = frameDelta = 0f; clock = 0; fixedTime = 0f; timeScale = 1f; inFixedStep = false;
-			unscaledDeltaTime = realtimeSinceStartup = 0f; frameCount = 0;
+			unscaledDeltaTime = 0f; frameCount = 0;
 		}
 	}
 
@@ -45,7 +43,6 @@ namespace UnityEngine
 	{
 		public int fingerId;
 		public Vector2 position;
-		public Vector2 deltaPosition;
 		public TouchPhase phase;
 	}
 
@@ -71,8 +68,6 @@ namespace UnityEngine
 			touches = hostTouches.ToArray();
 		}
 
-		internal static void EndFrame() { }
-
 		internal static void Reset()
 		{
 			pressed.Clear(); down.Clear(); held = wasHeld = hostPointerHeld = false;
@@ -86,7 +81,6 @@ namespace UnityEngine
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && held && !wasHeld; }
 		public static bool GetMouseButton(int button) { return button == 0 && held; }
-		public static bool GetMouseButtonUp(int button) { return button == 0 && !held && wasHeld; }
 	}
 
 	public struct Resolution
@@ -122,10 +116,6 @@ namespace UnityEngine
 		static readonly Dictionary<string, object> values = new Dictionary<string, object>();
 		public static int GetInt(string key, int defaultValue = 0) { object v; return values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue; }
 		public static void SetInt(string key, int value) { values[key] = value; }
-		public static string GetString(string key, string defaultValue = "") { object v; return values.TryGetValue(key, out v) && v is string ? (string)v : defaultValue; }
-		public static void SetString(string key, string value) { values[key] = value; }
-		public static bool HasKey(string key) { return values.ContainsKey(key); }
-		public static void Save() { }
 		public static void DeleteAll() { values.Clear(); }
 	}
 
