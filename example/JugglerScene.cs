@@ -8,7 +8,8 @@
 // Button OnClicks: ChangeJuggler/SwitchJugglerButton -> GameManager.ChangeJuggler, StoreButton (also in BuyJugglerAlert) ->
 //   GameManager.LoadStore, MinigameButton -> GameManager.LoadMinigame, QuitGameAlert/YesButton -> GameManager.ExitGame,
 //   QuitGameAlert/NoButton -> QuitGameAlert.RequestHide, AchievementsButton.ShowAchievements, ScoresButton.ShowScores.
-// The cutscenes' timelines (animator states, camera moves, objects shown) are scene data the host plays.
+// The cutscenes' timelines (animator states, camera moves) are scene data the host plays; the change-to cutscenes show
+// their juggler and hide the others.
 using System;
 using System.Linq;
 using CinemaDirector;
@@ -291,6 +292,14 @@ public static partial class Scenes
 		var j1 = Juggler<JUGJuggler01>("Juggler01", "character_balls", "Balls");
 		var j2 = Juggler<JUGJuggler02>("Juggler02", "character_clubs", "Clubs");
 		var j3 = Juggler<JUGJuggler03>("Juggler03", "character_fire", null);
+		// Each change-to cutscene's timeline brings its juggler on stage and takes the other two off.
+		var rigs = new[] { j1, j2, j3 };
+		for (int j = 0; j < 3; j++)
+		{
+			var change = cinematics.jugglers[j].cutscenes[(int)Kind.CHANGE_TO_JUGGLER_CUTSCENE];
+			change.show = new[] { rigs[j].root.gameObject };
+			change.hide = rigs.Where(r => r != rigs[j]).Select(r => r.root.gameObject).ToArray();
+		}
 		wind.ballsManager = j1.props;
 		wind.clubsManager = j2.props;
 

@@ -86,6 +86,7 @@ public class JugglerTests
 		Assert.True(StoreInventory.IsVirtualGoodEquipped("character_clubs"));
 		Assert.Equal(1, Cinematics.activeJugglerIndex);
 		Assert.Equal("Juggler02ChangeToJuggler", Play.Cutscenes().Last());
+		Assert.Equal(new[] { false, true, false }, new[] { "Juggler01", "Juggler02", "Juggler03" }.Select(j => Play.Find(j).activeSelf));
 		Assert.True(Hidden("Canvas/ChangeJuggler"));
 		Assert.True(Hidden("Canvas/ChangeJuggler/SwitchJugglerButton"));
 		Assert.False(Play.Get<Button>("Canvas/ChangeJuggler/SwitchJugglerButton").interactable);
@@ -96,6 +97,10 @@ public class JugglerTests
 		Assert.True(Hidden("Canvas/ChangeJuggler"));
 		Play.Do("wait 1.5");
 		Assert.False(Hidden("Canvas/ChangeJuggler"));
+		// A club served now goes to the clubs juggler's trick run.
+		Play.Do("crossfade Juggler02 Juggling0Balls 0.25 1", "wait 4.5", Play.Serve, "wait 2");
+		Assert.Equal(1, Cinematics.GetTrickNumber());
+		Assert.Equal("Juggler02Trick1", Play.Cutscenes().Last());
 		Play.NoExceptions();
 	}
 

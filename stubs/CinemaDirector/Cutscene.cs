@@ -1,4 +1,5 @@
-// Stand-in for the CinemaDirector cutscene library (replacement, plain: a cutscene plays for its Duration in the player loop; its timeline is scene data).
+// Stand-in for the CinemaDirector cutscene library (replacement, plain: a cutscene plays for its Duration in the player loop
+// and shows and hides the objects its timeline names as it starts; the rest of its timeline is scene data).
 using System;
 using UnityEngine;
 
@@ -11,6 +12,8 @@ namespace CinemaDirector
 		public enum CutsceneState { Inactive, Playing }
 
 		public float Duration;
+		// The timeline's enable and disable object events, as scene data.
+		public GameObject[] show = new GameObject[0], hide = new GameObject[0];
 		public CutsceneState State { get; private set; }
 		public event EventHandler<CutsceneEventArgs> CutsceneFinished;
 
@@ -24,6 +27,8 @@ namespace CinemaDirector
 			Debug.Log("Cutscene: play " + name);
 			State = CutsceneState.Playing;
 			startTime = Time.time;
+			foreach (var go in show) go.SetActive(true);
+			foreach (var go in hide) go.SetActive(false);
 			if (updater == null) updater = Tick;
 			PlayerLoop.AddUpdater(updater);
 		}
