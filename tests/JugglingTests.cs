@@ -189,6 +189,24 @@ public class JugglingTests
 	}
 
 	[Fact]
+	public void After_a_let_fall_the_throwing_state_throws_a_copy_of_the_next_ball_that_reaches_its_target()
+	{
+		Start(null, Play.Started, "crossfade Juggler01 Juggling0Balls 0.25 1", "wait 0.5", Into3, "wait 2", "crossfade Juggler01 LetFallBalls 0.25 1", "wait 1", Leave, "wait 0.5");
+		Play.Do("crossfade Juggler01 ThrowingBalls 0.25 1", "wait 0.5", "press Juggler01/States/ThrowingBalls RightLoadBallToThrow", "press Juggler01/States/ThrowingBalls RightThrowBall");
+		var thrown = Play.Get<JUGJuggler01ExplosiveBall>("1(Clone)");
+		var ball = thrown.transform;
+		var closest = float.MaxValue;
+		// Until it is gone, before its explode timer: the last position is where it was when it went.
+		Until(() =>
+		{
+			closest = Mathf.Min(closest, Vector3.Distance(ball.position, thrown.target.position));
+			return thrown == null;
+		}, thrown.explodeTimer - 0.5f);
+		Assert.True(closest < thrown.distanceToHit, "closest " + closest);
+		Play.NoExceptions();
+	}
+
+	[Fact]
 	public void A_run_ending_at_trick_0_hands_the_hands_back_to_the_animator_and_refills_the_queue_while_a_trick_keeps_them()
 	{
 		var hand = new Func<IKEffector>(() => Play.Get<FullBodyBipedIK>("Juggler01").solver.rightHandEffector);

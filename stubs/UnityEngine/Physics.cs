@@ -10,7 +10,8 @@ namespace UnityEngine
 
 	public class Rigidbody : Component
 	{
-		public Vector3 velocity, angularVelocity;
+		// Physics state is not copied by Instantiate: a clone's body starts at rest.
+		[System.NonSerialized] public Vector3 velocity, angularVelocity;
 		public float mass = 1f;
 		public bool isKinematic, useGravity = true;
 		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
