@@ -29,7 +29,7 @@ public static partial class Scenes
 	{
 		public JUGJuggler juggler;
 		public Animator animator;
-		public Transform root, states, headTarget, throwTo, rightBone, leftBone, rightCatch, leftCatch;
+		public Transform root, headTarget, throwTo, rightBone, leftBone, rightCatch, leftCatch;
 		public JUGBodyIKController ik;
 		public JUGJugglerHandControllerBase right, left;
 		public JUGJugglerHandCatcher rightCatcher, leftCatcher;
@@ -242,7 +242,6 @@ public static partial class Scenes
 			});
 			r.headTarget = Object("HeadTarget", r.root, new Vector3(0f, 1.7f, 1f)).transform;
 			r.throwTo = Object("ThrowTo", r.root, new Vector3(0f, 1.3f, 0.4f)).transform;
-			r.states = Object("States", r.root).transform;
 			// No pose is solved, so each hand bone rides on its IK target and a held prop follows the target.
 			for (int i = 0; i < 2; i++)
 			{
@@ -343,7 +342,8 @@ public static partial class Scenes
 			l.notifyTo = j2.root; l.notifyMessage = "RequestPerformNextTrick";
 		});
 
-		// The jugglers' fields and their animation-state behaviours, one child of States each, named as its state.
+		// The jugglers' fields and their animation-state behaviours, on the juggler's object with its Animator (which the
+		// clips' animation events reach), each with its state.
 		var one = (JUGJuggler01)j1.juggler;
 		one.ballLauncher = ballLauncher;
 		one.rightHandParticles = Particles("Particles", j1.rightBone);
@@ -355,7 +355,7 @@ public static partial class Scenes
 		T State<T>(Rig r, string state, Action<T> set = null, string tag = null) where T : JUGJugglerAnimBase
 		{
 			if (tag != null) r.animator.stateTags[state] = tag;
-			return Add<T>(Object(state, r.states), s => { s.mecanimState = state; s.bodyIKController = r.ik; if (set != null) set(s); });
+			return Add<T>(r.root.gameObject, s => { s.mecanimState = state; s.bodyIKController = r.ik; if (set != null) set(s); });
 		}
 		void Hands(Rig r, JUGJugglerHandsAnimBase s) { s.rightHandController = r.right; s.leftHandController = r.left; }
 		void Balls(JUGJuggler01HandsAnimBase s)
@@ -380,14 +380,15 @@ public static partial class Scenes
 		State<JUGJuggler01Juggling2Balls>(j1, "Juggling2Balls", Balls, J);
 		// Flight times as the scene tunes them: a prop must land after the catching hand's throw of that beat has left it
 		// and before its next throw. With the code's defaults (three: 0.5 s, the left hand reading its next throw time
-		// before the right sets it; four: left 0.4 s, landing as the right hand throws) props wait at the catchers.
+		// before the right sets it; four: left 0.4 s, landing as the right hand throws; the final trick's long throws:
+		// 0.5 s, landing as the 3 s dance starts) props wait at the catchers.
 		State<JUGJuggler01Juggling3Balls>(j1, "Juggling3Balls", s => { Balls(s); s.airTime = 0.75f; }, J);
 		State<JUGJuggler01Juggling4Balls>(j1, "Juggling4Balls", s => { Balls(s); s.leftAireTime = 0.6f; }, J);
 		State<JUGJuggler01Juggling5Balls>(j1, "Juggling5Balls", s => { Balls(s); s.tapArrow = tapArrow; }, J);
 		State<JUGJuggler01JugglingTrickFinal>(j1, "JugglingTrickFinal", s =>
 		{
 			Hands(j1, s); s.rightHandCatchPosition = j1.rightCatcher; s.leftHandCatchPosition = j1.leftCatcher;
-			s.danceTriggers = dances; s.musicManager = j1.music; s.tapArrow = tapArrow;
+			s.danceTriggers = dances; s.musicManager = j1.music; s.tapArrow = tapArrow; s.longAirTime = 4.5f;
 		}, J);
 		State<JUGJuggler01LetFallBalls>(j1, "LetFallBalls", s => { s.ballsManager = j1.props; s.ballLauncher = ballLauncher; s.rightCatcher = j1.rightCatcher; s.leftCatcher = j1.leftCatcher; });
 		State<JUGJuggler01ThrowingBalls>(j1, "ThrowingBalls", s => { s.ballsManager = j1.props; s.rightHandBone = j1.rightBone; s.leftHandBone = j1.leftBone; s.explosionPrefab = explosion; });
@@ -424,11 +425,11 @@ public static partial class Scenes
 			s.targetsExplodeTimer = new[] { 1.5f, 2f, 2.5f }; s.targetsDestroyTimer = new[] { 1f, 1f, 1f };
 		});
 		State<JUGJuggler02ThrowClubToCar>(j2, "ThrowClubToCar", s => { s.clubsManager = j2.props; s.rightHandBone = j2.rightBone; s.leftHandBone = j2.leftBone; s.explosionPrefab = explosion; });
-		coopLauncher.notifyTo = State<JUGJuggler02HitBallsReady>(j2, "HitBallsReady", s =>
+		State<JUGJuggler02HitBallsReady>(j2, "HitBallsReady", s =>
 		{
 			s.ballLauncher = coopLauncher; s.club = Inactive(Object("Bat", j2.rightBone)).transform; s.hitTarget = hitPoint;
 			s.ballVelocity = 20f; s.breakGlassImage = glass; s.endCutscene = Cut("Juggler02CoopEnd"); s.musicManager = j2.music;
-		}).transform;
+		});
 		State<JUGJuggler02BoredInteraction>(j2, "Bored", s =>
 		{
 			s.clubsManager = j2.props; s.clubLauncher = clubLauncher; s.rightCatcher = j2.rightCatcher; s.leftCatcher = j2.leftCatcher;

@@ -175,13 +175,21 @@ public class JugglerTests
 	}
 
 	[Fact]
-	public void Two_quick_honks_play_the_claxon_cutscene_and_launched_cars_drive_away_and_come_back()
+	public void Two_quick_honks_play_the_claxon_cutscene_the_clubs_juggler_turns_to_the_car_and_launched_cars_drive_away_and_come_back()
 	{
-		Start(Play.Started, Honk, "wait 0.3", Honk);
-		Assert.Equal("Juggler01CarClaxon", Play.Cutscenes().Last());
+		Play.Scene("Juggler");
+		StoreInventory.GiveItem("character_clubs", 1);
+		StoreInventory.EquipVirtualGood("character_clubs");
+		Play.Do(Play.Started, Honk, "wait 0.3", Honk);
+		Assert.Equal("Juggler02CarClaxon", Play.Cutscenes().Last());
 		Assert.True(Play.Get<JUGCar>("Cars/Car1").irritating);
 		var car = Play.Find("Cars/Car1").transform;
 		var home = car.position;
+		// The cutscene's timeline: the clubs juggler throws a club at the irritating car, its clip sending the events.
+		Play.Do("crossfade Juggler02 ThrowClubToCar 0.25 1", "wait 0.3", "press Juggler02 RightLoadBallToThrowToCar", "wait 1");
+		var aim = Play.Find("Cars/Car1/ClubTarget").transform.position + new Vector3(0f, 0f, -2f);
+		aim.y = 0f;
+		Assert.True(Vector3.Angle(aim, Play.Find("Juggler02").transform.forward) < 2f, "forward " + Play.Find("Juggler02").transform.forward);
 		Play.Do("press Cars LaunchCars", "wait 0.5");
 		Assert.True(car.position.x < home.x - 1f);
 		Play.Do("wait 9");

@@ -192,7 +192,7 @@ public class JugglingTests
 	public void After_a_let_fall_the_throwing_state_throws_a_copy_of_the_next_ball_that_reaches_its_target()
 	{
 		Start(null, Play.Started, "crossfade Juggler01 Juggling0Balls 0.25 1", "wait 0.5", Into3, "wait 2", "crossfade Juggler01 LetFallBalls 0.25 1", "wait 1", Leave, "wait 0.5");
-		Play.Do("crossfade Juggler01 ThrowingBalls 0.25 1", "wait 0.5", "press Juggler01/States/ThrowingBalls RightLoadBallToThrow", "press Juggler01/States/ThrowingBalls RightThrowBall");
+		Play.Do("crossfade Juggler01 ThrowingBalls 0.25 1", "wait 0.5", "press Juggler01 RightLoadBallToThrow", "press Juggler01 RightThrowBall");
 		var thrown = Play.Get<JUGJuggler01ExplosiveBall>("1(Clone)");
 		var ball = thrown.transform;
 		var closest = float.MaxValue;
