@@ -111,6 +111,8 @@ public static class Host
 		if (image != null) s += " image " + (image.enabled ? "" : "(disabled) ") + (image.sprite == null ? "blank" : image.sprite.name) + " alpha " + image.color.a + "/" + image.crossFadeAlpha;
 		var button = go.GetComponent<Button>();
 		if (button != null) s += " button " + (button.interactable ? "interactable" : "not interactable");
+		var renderer = go.GetComponent<Renderer>();
+		if (renderer != null) s += " renderer " + (renderer.enabled ? "enabled" : "disabled") + " material " + (renderer.material == null ? "none" : renderer.material.name);
 		var cinematics = go.GetComponent<JUGCinematics>();
 		if (cinematics != null)
 			s += " juggler " + cinematics.activeJugglerIndex + " trick " + cinematics.GetTrickNumber() + (cinematics.PlayingCutscene ? " playing" : "") + (cinematics.LastTrickPlayed ? " last trick played" : "");

@@ -12,6 +12,7 @@
 using System;
 using System.Linq;
 using CinemaDirector;
+using Newtonsoft.Json;
 using RootMotion.FinalIK;
 using TalroLor.Social;
 using TouchScript.Gestures;
@@ -293,6 +294,30 @@ public static partial class Scenes
 		var j3 = Juggler<JUGJuggler03>("Juggler03", "character_fire", null);
 		wind.ballsManager = j1.props;
 		wind.clubsManager = j2.props;
+
+		// What each juggler wears, from its clothes category of the store: a Shirt, Trousers and Skin renderer with a
+		// material per item of that kind (named as the item), and a part per other item (accessory, shoes), shown while equipped.
+		var store = JsonConvert.DeserializeObject<CKStoreCategoriesInfo>(Resources.Load<TextAsset>("StoreCategories").text).categories;
+		string[] Goods(string category) { var c = store.Find(k => k.name == category); return c.subcategories ? c.children.SelectMany(Goods).ToArray() : c.children; }
+		GameObject Part(string name, Transform parent, string material)
+		{
+			var go = Object(name, parent);
+			Add<MeshFilter>(go);
+			Add<MeshRenderer>(go, m => m.material = new Material(material));
+			return go;
+		}
+		foreach (var (r, clothes) in new[] { (j1, "_CLOTHES_BALLS"), (j2, "_CLOTHES_CLUBS"), (j3, "_CLOTHES_FIRE") })
+		{
+			var goods = Goods(clothes);
+			foreach (var kind in new[] { "Shirt", "Trousers", "Skin" })
+				Add<CKMaterialFromStore>(Part(kind, r.root, "default"), m =>
+				{
+					m.defaultMaterial = new Material("default");
+					m.materials = goods.Where(id => id.Contains("_" + kind.ToLower() + "_")).Select(id => new CKMaterialFromStore.MaterialItemIDPair { material = new Material(id), itemId = id }).ToArray();
+				});
+			foreach (var id in goods.Where(id => !new[] { "_shirt_", "_trousers_", "_skin_" }.Any(id.Contains)))
+				Add<CKEnableFromStore>(Part(id, r.root, id), e => e.itemId = id);
+		}
 
 		// The launchers rise from below the screen to 960 140 and throw to the juggler's hands.
 		var hide = Point("LauncherHide", null, At(960f, -120f, 4f)).transform;

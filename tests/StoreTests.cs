@@ -137,14 +137,10 @@ public class StoreTests
 		Play.Scene("Store");
 		StoreInventory.GiveItem("balls_3", 1);
 		StoreInventory.EquipVirtualGood("balls_3");
-		Material plain = new Material("plain"), red = new Material("red"), blue = new Material("blue");
+		Material plain = new Material("plain"), red = new Material("red");
 		System.Func<string, GameObject> prefab = name => PlayerLoop.Prefab(Scenes.Object(name));
 		System.Func<string, GameObject> fire = name => { var p = prefab(name); p.AddComponent<ParticleSystem>(); p.AddComponent<BoxCollider>(); return p; };
 
-		var shown = Scenes.Add<Renderer>(Scenes.Object("Shown"), r => r.enabled = false);
-		Scenes.Add<CKEnableFromStore>(shown.gameObject, c => c.itemId = "balls_3");
-		var skin = Scenes.Add<Renderer>(Scenes.Object("Skin"));
-		Scenes.Add<CKMaterialFromStore>(skin.gameObject, c => { c.defaultMaterial = plain; c.materials = new[] { new CKMaterialFromStore.MaterialItemIDPair { material = red, itemId = "balls_1" }, new CKMaterialFromStore.MaterialItemIDPair { material = blue, itemId = "balls_3" } }; });
 		var sparks = Scenes.Object("Sparks");
 		var sparksRenderer = Scenes.Add<ParticleSystemRenderer>(sparks);
 		Scenes.Add<ParticleSystem>(sparks);
@@ -168,8 +164,6 @@ public class StoreTests
 
 		JUGJuggler03FireBallsTarget.EnableFire = true;
 		PlayerLoop.Run(1.1f);
-		Assert.True(shown.enabled);
-		Assert.Same(blue, skin.material);
 		Assert.Same(plain, sparksRenderer.material);
 		Assert.Equal("Ball3(Clone)", balls.transform.GetChild(0).name);
 		Assert.Equal(1, balls.transform.childCount);
@@ -185,6 +179,20 @@ public class StoreTests
 		JUGJuggler03FireBallsTarget.EnableFire = false;
 		PlayerLoop.Frame();
 		Assert.False(targetParticles.isPlaying || targetTrail.enabled);
+
+		// Clothes bought with gold dress the balls juggler of the Juggler scene.
+		StoreInventory.GiveItem("gold", 400);
+		Open("_CLOTHES", "_CLOTHES_BALLS", "_CLOTHES_BALLS_SHIRTS");
+		Tap("clothes_balls_shirt_6");
+		Play.Do("key Escape");
+		Open("_CLOTHES_BALLS_OTHERS");
+		Tap("clothes_balls_access_4");
+		Assert.Equal(0, Balance("gold"));
+		Play.Do("press Canvas/Back RequestLoadScene", "wait 0.5");
+		Assert.Equal("clothes_balls_shirt_6", Play.Get<Renderer>("Juggler01/Shirt").material.name);
+		Assert.Equal("default", Play.Get<Renderer>("Juggler01/Trousers").material.name);
+		Assert.True(Play.Get<Renderer>("Juggler01/clothes_balls_access_4").enabled);
+		Assert.False(Play.Get<Renderer>("Juggler01/clothes_balls_access_1").enabled);
 		Play.NoExceptions();
 	}
 
