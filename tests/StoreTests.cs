@@ -108,7 +108,7 @@ public class StoreTests
 	}
 
 	[Fact]
-	public void Balance_labels_follow_their_own_item_and_the_coins_alert_shows_a_bought_pack()
+	public void Balance_labels_follow_their_own_item()
 	{
 		Play.Scene("Store");
 		var gold = Play.Get<Text>("Canvas/Gold");
@@ -121,13 +121,6 @@ public class StoreTests
 		Assert.Equal("100", gold.text);
 		StoreInventory.GiveItem("character_clubs", 1);
 		Assert.Equal("x1", clubs.text);
-
-		SoomlaStore.BillingAnswersPaid = true;
-		Open("_COINS");
-		Tap("tier1_goldpack");
-		Assert.Equal("400", gold.text);
-		Assert.True(Play.Find("Canvas/CoinsAlert").activeSelf);
-		Assert.Equal("300", Play.Get<Text>("Canvas/CoinsAlert/Coins").text);
 		Play.NoExceptions();
 	}
 
@@ -280,6 +273,61 @@ public class StoreTests
 		Assert.Equal(100, Balance("gold"));
 		Assert.False(Play.Find("Canvas/CoinsAlert").activeSelf);
 		Assert.Equal(0, PlayerPrefs.GetInt(TalroLor.Ads.CKAdManager.DISABLE_ADS_KEY));
+		Play.NoExceptions();
+	}
+
+	[Fact]
+	public void A_paid_gold_pack_gives_its_gold_with_the_coins_alert_and_turns_ads_off_for_good()
+	{
+		Play.Scene("Store");
+		Play.Do("wait 2.5"); // every ad platform initialized
+		var ads = TalroLor.Ads.CKAdManager.Instance;
+		ads.DisplayBanner();
+		Assert.True(AdMob.bannerShown);
+		SoomlaStore.BillingAnswersPaid = true;
+		Open("_COINS");
+		Tap("tier1_goldpack");
+		Assert.Equal("400", Play.Get<Text>("Canvas/Gold").text);
+		Assert.True(Play.Find("Canvas/CoinsAlert").activeSelf);
+		Assert.Equal("300", Play.Get<Text>("Canvas/CoinsAlert/Coins").text);
+		Assert.Equal(1, PlayerPrefs.GetInt(TalroLor.Ads.CKAdManager.DISABLE_ADS_KEY));
+		Assert.False(AdMob.bannerShown);
+		ads.DisplayBanner();
+		ads.DisplayZoneAd("GET_COINS");
+		Play.Do("wait 1"); // the scene's own zone ad asks at 3 s
+		Assert.Equal(1, AdMob.bannersCreated);
+		Assert.Equal(0, AdMob.interstitialsShown);
+		Play.NoExceptions();
+	}
+
+	[Fact]
+	public void The_video_priced_pack_is_listed_only_while_a_rewarded_ad_can_show_and_pays_once_per_watched_ad()
+	{
+		Play.Scene("Store");
+		AdColony.adsAvailable = Vungle.adsAvailable = FlurryAndroid.adsAvailable = false;
+		Play.Do("wait 2.5"); // every ad platform initialized, none with a rewarded ad
+		Open("_COINS");
+		Assert.Equal(new[] { "tier1_goldpack", "tier2_goldpack", "tier3_goldpack" }, Items().items.Select(i => i.purchasableVirtualItem.ItemId));
+
+		Vungle.adsAvailable = true;
+		Vungle.watchedShare = 0.5;
+		Play.Do("key Escape");
+		Open("_COINS");
+		Assert.NotNull(Tile("free_goldpack"));
+		var alert = Play.Find("Canvas/CoinsAlert");
+		Tap("free_goldpack");
+		Play.Do("wait 1");
+		Assert.Equal(1, Vungle.adsPlayed);
+		Assert.Equal(100, Balance("gold"));
+		Assert.False(alert.activeSelf);
+
+		Vungle.watchedShare = 1;
+		Tap("free_goldpack");
+		Assert.Equal(100, Balance("gold"));
+		Play.Do("wait 1");
+		Assert.Equal(2, Vungle.adsPlayed);
+		Assert.Equal(150, Balance("gold"));
+		Assert.True(alert.activeSelf);
 		Play.NoExceptions();
 	}
 
