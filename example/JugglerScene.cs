@@ -54,13 +54,14 @@ public static partial class Scenes
 		BoxCollider Box(GameObject go, Vector3 size, bool trigger = false) { return Add<BoxCollider>(go, c => { c.size = size; c.isTrigger = trigger; }); }
 		Animator Hidden(GameObject go) { var a = Add<Animator>(go); a.SetBool("hidden", true); return a; }
 		string[] Items(string kind) { return Enumerable.Range(1, 6).Select(i => kind + "_" + i).ToArray(); }
-		Transform Model(string name)
+		GameObject Part(string name, Transform parent, string material)
 		{
-			var go = PlayerLoop.Prefab(Object(name));
+			var go = Object(name, parent);
 			Add<MeshFilter>(go, f => f.mesh = new Mesh { name = name });
-			Add<MeshRenderer>(go, r => r.material = new Material(name));
-			return go.transform;
+			Add<MeshRenderer>(go, r => r.material = new Material(material));
+			return go;
 		}
+		Transform Model(string name) { return PlayerLoop.Prefab(Part(name, null, name)).transform; }
 		ParticleSystem Flame(string name)
 		{
 			var go = PlayerLoop.Prefab(Object(name));
@@ -307,13 +308,6 @@ public static partial class Scenes
 		// material per item of that kind (named as the item), and a part per other item (accessory, shoes), shown while equipped.
 		var store = JsonConvert.DeserializeObject<CKStoreCategoriesInfo>(Resources.Load<TextAsset>("StoreCategories").text).categories;
 		string[] Goods(string category) { var c = store.Find(k => k.name == category); return c.subcategories ? c.children.SelectMany(Goods).ToArray() : c.children; }
-		GameObject Part(string name, Transform parent, string material)
-		{
-			var go = Object(name, parent);
-			Add<MeshFilter>(go);
-			Add<MeshRenderer>(go, m => m.material = new Material(material));
-			return go;
-		}
 		foreach (var (r, clothes) in new[] { (j1, "_CLOTHES_BALLS"), (j2, "_CLOTHES_CLUBS"), (j3, "_CLOTHES_FIRE") })
 		{
 			var goods = Goods(clothes);
