@@ -399,8 +399,8 @@ public static partial class Scenes
 		State<JUGJuggler01Juggling2Balls>(j1, "Juggling2Balls", Balls, J);
 		// Flight times as the scene tunes them: a prop must land after the catching hand's throw of that beat has left it
 		// and before its next throw. With the code's defaults (three: 0.5 s, the left hand reading its next throw time
-		// before the right sets it; four: left 0.4 s, landing as the right hand throws; the final trick's long throws:
-		// 0.5 s, landing as the 3 s dance starts) props wait at the catchers.
+		// before the right sets it; four: left 0.4 s, landing as the right hand throws; the final tricks' long throws, balls
+		// and clubs: 0.5 s, landing as the 3 s dance starts) props wait at the catchers.
 		State<JUGJuggler01Juggling3Balls>(j1, "Juggling3Balls", s => { Balls(s); s.airTime = 0.75f; }, J);
 		State<JUGJuggler01Juggling4Balls>(j1, "Juggling4Balls", s => { Balls(s); s.leftAireTime = 0.6f; }, J);
 		State<JUGJuggler01Juggling5Balls>(j1, "Juggling5Balls", s => { Balls(s); s.tapArrow = tapArrow; }, J);
@@ -433,7 +433,7 @@ public static partial class Scenes
 		State<JUGJuggler02JugglingTrickFinal>(j2, "JugglingTrickFinal", s =>
 		{
 			Hands(j2, s); s.rightHandCatchPosition = j2.rightCatcher; s.leftHandCatchPosition = j2.leftCatcher;
-			s.danceTriggers = dances; s.musicManager = j2.music;
+			s.danceTriggers = dances; s.musicManager = j2.music; s.longAirTime = 4.5f;
 		}, J);
 		State<JUGJuggler02LetFallBalls>(j2, "LetFallBalls", s => { s.clubsManager = j2.props; s.clubLauncher = clubLauncher; s.rightCatcher = j2.rightCatcher; s.leftCatcher = j2.leftCatcher; });
 		State<JUGJuggler02ThrowingClubs>(j2, "ThrowingClubs", s => { s.clubsManager = j2.props; s.rightHandBone = j2.rightBone; s.leftHandBone = j2.leftBone; s.explosionPrefab = explosion; });

@@ -207,6 +207,21 @@ public class JugglingTests
 	}
 
 	[Fact]
+	public void The_clubs_jugglers_final_trick_after_five_clubs_and_a_tap_throws_dances_and_catches_with_both_hands()
+	{
+		Start("character_clubs", Play.Started, "crossfade Juggler02 Juggling0Balls 0.25 1", "wait 4.5");
+		for (int n = 1; n <= 5; n++) Play.Do(Play.Serve, "wait 2", "crossfade Juggler02 Juggling" + n + "Balls 0.25 1", "wait 6");
+		int before = Debug.lines.Count;
+		// The README's crossfade, longer than a hand's beat, so both hands of Juggling5Balls hand their clubs on.
+		Play.Do("click 640 300", "crossfade Juggler02 JugglingTrickFinal 0.75 1");
+		Assert.Equal("Juggler02LastTrick", Play.Cutscenes().Last());
+		Until(() => Debug.lines.Contains("STOP RIGHT JugglingTrickFinal") && Debug.lines.Contains("STOP LEFT JugglingTrickFinal"), 6f);
+		// A club that waits at a catcher logs every physics step.
+		Assert.InRange(Debug.lines.Skip(before).Count(l => l.Contains("Missing catcher")), 0, 3);
+		Play.NoExceptions();
+	}
+
+	[Fact]
 	public void A_run_ending_at_trick_0_hands_the_hands_back_to_the_animator_and_refills_the_queue_while_a_trick_keeps_them()
 	{
 		var hand = new Func<IKEffector>(() => Play.Get<FullBodyBipedIK>("Juggler01").solver.rightHandEffector);
