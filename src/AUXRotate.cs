@@ -12,6 +12,6 @@ public class AUXRotate : MonoBehaviour
     void Update()
     {
         // At the default 720 this is two full turns per second around the local right axis.
-        transform.Rotate(transform.right, rotationSpeed * Time.deltaTime);
+        transform.Rotate(Vector3.right, rotationSpeed * Time.deltaTime);
     }
 }

@@ -106,14 +106,16 @@ public class CKItemsStoreScreen : CKStoreScreen {
 
     /// <summary>
     /// Waits one frame so item and view Start methods have run. Then it clears every item's
-    /// selected state before selecting the first.
+    /// selected state before selecting the first, if the screen lists any.
     /// </summary>
     private IEnumerator SelectFirstItemCoroutine() {
         yield return new WaitForEndOfFrame();
         foreach(CKStoreScreenItem item in items) {
             item.Deselect();
         }
-        SelectItem(items[0]);
+        if (items.Count > 0) {
+            SelectItem(items[0]);
+        }
     }
 
     #endregion

@@ -150,6 +150,8 @@ public class CKStoreScreenItemView : MonoBehaviour {
 		// it is.
 		if (pvi is LifetimeVG)
 		{
+			// Start hid the icon for free-by-video and market prices; the owned tick needs it.
+			iconImage.enabled = true;
 			iconImage.sprite = inactiveTickIcon;
 			priceText.text = (screenItem.equipped) ? ScriptLocalization.Get("_EQUIPPED", false) : ScriptLocalization.Get("_OWNED", false);
 		}

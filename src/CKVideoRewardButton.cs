@@ -43,8 +43,10 @@ public class CKVideoRewardButton : MonoBehaviour {
 
 	public void ShowVideoAd()
 	{
-		// The handlers are added for each request and removed by whichever result arrives, so each
-		// video pays out once.
+		// The handlers are added once for each request and removed by whichever result arrives, so
+		// each video pays out once, however often the button was tapped before it.
+		CKAdManager.Instance.unlockRewardSuccessEvent -= HandleunlockRewardSuccessEvent;
+		CKAdManager.Instance.unlockRewardFailEvent -= HandleunlockRewardFailEvent;
 		CKAdManager.Instance.unlockRewardSuccessEvent += HandleunlockRewardSuccessEvent;
 		CKAdManager.Instance.unlockRewardFailEvent += HandleunlockRewardFailEvent;
 		CKAdManager.Instance.DisplayAdForReward("free_goldpack");

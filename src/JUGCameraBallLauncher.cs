@@ -191,6 +191,8 @@ public class JUGCameraBallLauncher : MonoBehaviour
 		// Fixed time, since the coroutine waits on physics steps.
 		timeToFall = Time.fixedTime + throwTime;
 		
+		// A move tween still running (the launcher rising) would keep setting the position.
+		transform.DOKill();
 		rigidbody.isKinematic = false;
 		// VelocityChange sets the speed straight away and ignores mass, so the flight time matches
 		// throwTime.

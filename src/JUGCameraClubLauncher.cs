@@ -198,6 +198,8 @@ public class JUGCameraClubLauncher : MonoBehaviour
 		
 		timeToFall = Time.fixedTime + throwTime;
 		
+		// A move tween still running (the launcher rising) would keep setting the position.
+		transform.DOKill();
 		rigidbody.isKinematic = false;
 		rigidbody.AddForce(new Vector3(finalVelocityX,finalVelocityY,finalVelocityZ), ForceMode.VelocityChange);
 		// Relative torque on local x, so the club spins end over end about its own axis.

@@ -48,4 +48,11 @@ public class JUGFireTrigger : MonoBehaviour {
 	{
 		animationTriggered = false;
 	}
+
+	// A trigger destroyed before its reset ran (the scene was left) releases the lock itself.
+	void OnDestroy()
+	{
+		if(IsInvoking("ResetAnimationTriggered"))
+			ResetAnimationTriggered();
+	}
 }

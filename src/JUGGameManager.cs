@@ -90,7 +90,7 @@ public class JUGGameManager : MonoBehaviour {
 		} else {
 			newJugglerIndex = (newJugglerIndex + 1) % jugglers.Length;
 			jugglerToEnable = jugglers[newJugglerIndex];
-			if (jugglerToEnable.IsAvailableForUse()) {
+			if (newJugglerIndex != currentJugglerIndex && jugglerToEnable.IsAvailableForUse()) {
 				ChangeToJugglerAtIndex(newJugglerIndex);
 			} else {
 				buyJugglerAlert.SetActive(true);

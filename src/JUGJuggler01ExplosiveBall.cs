@@ -54,7 +54,7 @@ public class JUGJuggler01ExplosiveBall : MonoBehaviour
 
 		if (explosionPrefab != null) {
 			// The effect spawns at the target, not at the ball, and is removed after 2 seconds.
-			Destroy(Instantiate (explosionPrefab, target.transform.position, Quaternion.identity), 2); 
+			Destroy(Instantiate (explosionPrefab, target.transform.position, Quaternion.identity).gameObject, 2); 
 		}
 
         Destroy(gameObject);

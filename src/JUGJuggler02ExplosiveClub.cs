@@ -64,7 +64,7 @@ public class JUGJuggler02ExplosiveClub : MonoBehaviour {
 		}
 		
 		if (hitted) {
-			transform.Rotate(transform.right, rotationSpeed * Time.deltaTime);
+			transform.Rotate(Vector3.right, rotationSpeed * Time.deltaTime);
 		}
 
 	}
@@ -76,7 +76,7 @@ public class JUGJuggler02ExplosiveClub : MonoBehaviour {
 		}
 		if (explosionPrefab != null) {
 			// The effect spawns at the target, not at the club, and is removed after 2 s.
-			Destroy(Instantiate(explosionPrefab, target.transform.position, Quaternion.identity), 2);
+			Destroy(Instantiate(explosionPrefab, target.transform.position, Quaternion.identity).gameObject, 2);
 		}
 
 		// Firework effects are attached only for clubs that don't auto-explode, and only once.

@@ -12,9 +12,8 @@ public class JUGJuggler03 : JUGJuggler {
 		
 		// Only reacts while the juggler at cinematics index 2 is active and a cutscene can start.
 		if (JUGCinematics.Instance.activeJugglerIndex == 2 && JUGCinematics.Instance.CanPlayCutscene()) {
-			// Touch and mouse feed the same counter. With no mouse button down, the mouse branch
-			// resets it every frame, so touch holds rely on the platform reporting touches as
-			// mouse button 0.
+			// Touch and mouse feed the same counter; the mouse is read only while no touch is
+			// down, so a touch also reported as mouse button 0 counts once.
 			if (Input.touchCount > 0) {
 				var touch = Input.GetTouch(0);
 				if (touch.phase == TouchPhase.Stationary || touch.phase == TouchPhase.Moved) {
@@ -28,9 +27,7 @@ public class JUGJuggler03 : JUGJuggler {
 				} else {
 					timeCounter = 0;
 				}
-			}
-			
-			if (Input.GetMouseButton(0)) {
+			} else if (Input.GetMouseButton(0)) {
 				timeCounter += Time.deltaTime;
 				if (timeCounter > touchTimeToFire) {
 					JUGCinematics.Instance.PlayCutscene(JUGCinematics.CinematicType.FIRST_TRICK_CUTSCENE);

@@ -20,8 +20,8 @@ public class JUGJuggler03WaitForFire : JUGJugglerAnimBase
         {
             // A 0.05 step per frame eases the root toward the target; the rate depends on frame
             // rate.
-            transform.root.position = Vector3.Lerp(transform.position, targetPosition.position, 0.05f);
-            transform.root.rotation = Quaternion.Lerp(transform.rotation, targetPosition.rotation, 0.05f);
+            transform.root.position = Vector3.Lerp(transform.root.position, targetPosition.position, 0.05f);
+            transform.root.rotation = Quaternion.Lerp(transform.root.rotation, targetPosition.rotation, 0.05f);
         }
     }
 }

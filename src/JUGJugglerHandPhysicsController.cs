@@ -202,14 +202,15 @@ public class JUGJugglerHandPhysicsController : JUGJugglerHandControllerBase {
 	
 	/// <summary>
 	/// Covers 1/remaining-duration of the gap each step, so the target lands on time; e.g. 0.25s at
-	/// 0.02s steps moves 8% of the gap first. Stops once within 0.01 units or when the duration
-	/// runs out.
+	/// 0.02s steps moves 8% of the gap first; a last step longer than what remains covers just the
+	/// gap. Stops once within 0.01 units or when the duration runs out.
 	/// </summary>
 	public void FixedMoveHandTargetToPosition(Vector3 position) {
 		if(nextAnimDuration > 0 && Vector3.Distance(position, handTarget.position) > 0.01f) {
-			float deltaX = ((position.x - handTarget.position.x)/nextAnimDuration)*Time.fixedDeltaTime;
-			float deltaY = ((position.y - handTarget.position.y)/nextAnimDuration)*Time.fixedDeltaTime;
-			float deltaZ = ((position.z - handTarget.position.z)/nextAnimDuration)*Time.fixedDeltaTime;
+			float step = Mathf.Min(Time.fixedDeltaTime, nextAnimDuration);
+			float deltaX = ((position.x - handTarget.position.x)/nextAnimDuration)*step;
+			float deltaY = ((position.y - handTarget.position.y)/nextAnimDuration)*step;
+			float deltaZ = ((position.z - handTarget.position.z)/nextAnimDuration)*step;
 			nextAnimDuration -= Time.fixedDeltaTime;
 			handTarget.position += new Vector3(deltaX, deltaY, deltaZ);
 		}

@@ -80,6 +80,16 @@ public class JUGJugglerMusicManager : MonoBehaviour {
 			Debug.LogWarning("Starting new juggler music before stopping previous one");
 		}
 		CurrentManager = this;
+		// A stop still pending is ended here, so it cannot fade or stop the music started now.
+		if(stopAll) {
+			StopAllCoroutines();
+			MasterAudio.StopPlaylist(jugglerAdd1PlaylistController);
+			MasterAudio.StopPlaylist(jugglerAdd2PlaylistController);
+			MasterAudio.FadePlaylistToVolume(jugglerPlaylistController, 1, 0f);
+			MasterAudio.FadePlaylistToVolume(jugglerAdd1PlaylistController, 1, 0f);
+			MasterAudio.FadePlaylistToVolume(jugglerAdd2PlaylistController, 1, 0f);
+			stopAll = false;
+		}
 		triggeredClip = 1;
 		currentClip = 1;
 		playing = true;

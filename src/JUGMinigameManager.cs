@@ -458,7 +458,7 @@ public class JUGMinigameManager : MonoBehaviour
 		// Get touch positions
 		foreach (Touch touch in Input.touches)
 		{
-			if (touch.phase == TouchPhase.Began)
+			if (touch.phase == TouchPhase.Began && count < positions.Length)
 				positions[count++] = touch.position;
 		}
 
@@ -564,13 +564,13 @@ public class JUGMinigameManager : MonoBehaviour
 		// From Δy = v·t + g·t²/2. For example, Δy = 0, t = 2 and g = -9.8 give v = 9.8.
 		float velocityY = positionDeltaY / timeToFall - (gravityValue * timeToFall) / 2f;
 		float forceY = velocityY * jugglerObject.rigidbody2D.mass;
-		forceY += -jugglerObject.rigidbody2D.velocity.y / jugglerObject.rigidbody2D.mass;
+		forceY += -jugglerObject.rigidbody2D.velocity.y * jugglerObject.rigidbody2D.mass;
 
 		float positionDeltaX = fallPosition.x - jugglerObject.transform.position.x;
 		// Horizontal speed is constant, since gravity is vertical only.
 		float velocityX = positionDeltaX / timeToFall;
 		float forceX = velocityX * jugglerObject.rigidbody2D.mass;
-		forceX += -jugglerObject.rigidbody2D.velocity.x / jugglerObject.rigidbody2D.mass;
+		forceX += -jugglerObject.rigidbody2D.velocity.x * jugglerObject.rigidbody2D.mass;
 
 		return new Vector2(forceX, forceY);
 	}

@@ -171,7 +171,7 @@ public class AdsTests
 	}
 
 	[Fact]
-	public void A_Flurry_completion_pays_the_reward_last_asked_for_once()
+	public void A_Flurry_completion_pays_the_reward_it_was_shown_for_once()
 	{
 		Store();
 		var results = Results();
@@ -179,11 +179,11 @@ public class AdsTests
 		Assert.True(flurry.DisplayAdForReward("free_goldpack"));
 		Assert.True(flurry.CanDisplayAdForReward("other")); // asked while the video plays
 		Play.Do("wait 1");
-		Assert.Equal(new[] { "+other" }, results);
+		Assert.Equal(new[] { "+free_goldpack" }, results);
 		Ads.DisplayZoneAd("reward"); // Flurry's reward space again, nothing asked
 		Play.Do("wait 1");
 		Assert.Equal(new[] { "reward", "reward" }, FlurryAndroid.shownSpaces);
-		Assert.Equal(new[] { "+other" }, results);
+		Assert.Equal(new[] { "+free_goldpack" }, results);
 	}
 
 	[Fact]

@@ -17,6 +17,7 @@ namespace DG.Tweening
 		internal TweenCallback onComplete;
 
 		internal abstract bool TargetGone();
+		internal virtual bool Moves(Transform t) { return false; }
 		internal virtual void Begin() { }
 		internal virtual void Apply(float t) { }
 
@@ -59,6 +60,7 @@ namespace DG.Tweening
 		}
 
 		internal override bool TargetGone() { return target == null; }
+		internal override bool Moves(Transform t) { return target == t; }
 
 		internal override void Begin()
 		{
@@ -84,6 +86,7 @@ namespace DG.Tweening
 		}
 
 		internal override bool TargetGone() { return target == null; }
+		internal override bool Moves(Transform t) { return target == t; }
 		internal override void Begin() { origin = target.position; }
 
 		// vibrato shakes a second in random directions, fading out, back at the origin at the end.
@@ -144,6 +147,11 @@ namespace DG.Tweening
 			PlayerLoop.AddUpdater(updater);
 		}
 
+		internal static void Kill(Transform target)
+		{
+			foreach (var t in live) if (t.Moves(target)) t.killed = true;
+		}
+
 		static void Update()
 		{
 			foreach (var t in live.ToArray())
@@ -167,6 +175,11 @@ namespace DG.Tweening
 
 	public static class ShortcutExtensions
 	{
+		public static void DOKill(this Transform target)
+		{
+			DOTween.Kill(target);
+		}
+
 		public static Tweener DOMove(this Transform target, Vector3 endValue, float duration)
 		{
 			return new Tweener(target, () => target.position, v => target.position = v, _ => endValue, duration);

@@ -223,11 +223,13 @@ namespace UnityEngine
 		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.stopped = true; }
 		public void StopCoroutine(IEnumerator routine) { PlayerLoop.StopCoroutines(this, routine); }
 		public void StopCoroutine(string method) { PlayerLoop.StopCoroutines(this, method); }
+		public void StopAllCoroutines() { PlayerLoop.StopCoroutines(this, null); }
 
 		public void Invoke(string method, float time) { PlayerLoop.invokes.Add(new PlayerLoop.Invocation { target = this, method = method, time = Time.time + time, repeat = -1 }); }
 		public void InvokeRepeating(string method, float time, float repeatRate) { PlayerLoop.invokes.Add(new PlayerLoop.Invocation { target = this, method = method, time = Time.time + time, repeat = repeatRate }); }
 		public void CancelInvoke() { PlayerLoop.invokes.RemoveAll(i => i.target == (object)this); }
 		public void CancelInvoke(string method) { PlayerLoop.invokes.RemoveAll(i => i.target == (object)this && i.method == method); }
+		public bool IsInvoking(string method) { return PlayerLoop.invokes.Exists(i => i.target == (object)this && i.method == method); }
 
 	}
 

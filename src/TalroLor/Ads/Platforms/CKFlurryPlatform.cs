@@ -126,9 +126,6 @@ namespace TalroLor.Ads.Platforms {
 				return false;
 			}
 			
-			// The key is also remembered here, so a video completed after this check pays it.
-			currentReward = reward;
-			
 			if( !IsAdForZoneReady(rewardSpace)) {
 				Debug.Log("CK: Flurry rewarded ad is not available for reward " + reward);
 				return false;
