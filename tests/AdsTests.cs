@@ -167,6 +167,9 @@ public class AdsTests
 		Assert.True(Ads.DisplayAdForReward("free_goldpack"));
 		Play.Do("wait 1");
 		Assert.Equal(150, Gold);
+		// Two taps before the result: the video pays once.
+		Play.Do("press Canvas/VideoReward ShowVideoAd", "press Canvas/VideoReward ShowVideoAd", "wait 1");
+		Assert.Equal(200, Gold);
 		Play.NoExceptions();
 	}
 

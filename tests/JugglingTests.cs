@@ -72,7 +72,14 @@ public class JugglingTests
 	[Fact]
 	public void Served_balls_are_juggled_with_one_ball_then_three_thrown_and_caught_by_the_hands()
 	{
-		Start(null, Play.Started, "crossfade Juggler01 Juggling0Balls 0.25 1", "wait 4.5", Play.Serve, "wait 2", Into1, "wait 6", Play.Serve, "wait 2", Into3, "wait 6");
+		Start(null, Play.Started, "crossfade Juggler01 Juggling0Balls 0.25 1", "wait 4.5", Play.Serve, "wait 2", Into1, "wait 6", Play.Serve, "wait 2", Into3);
+		// Each hand's target goes no further than where it is sent: up to its throw point, down to its relax point.
+		var targets = new[] { Play.Find("Juggler01/RightHand/Target").transform, Play.Find("Juggler01/LeftHand/Target").transform };
+		for (int frame = 0; frame < 360; frame++)
+		{
+			PlayerLoop.Frame();
+			foreach (var target in targets) Assert.InRange(target.localPosition.y, -0.151f, 0.101f);
+		}
 		Assert.Equal(new[] { "START RIGHT Juggling1Balls", "START LEFT Juggling1Balls", "STOP LEFT Juggling1Balls", "STOP RIGHT Juggling1Balls", "START RIGHT Juggling3Balls", "START LEFT Juggling3Balls" },
 			Debug.lines.Where(l => l.StartsWith("START") || l.StartsWith("STOP")).Select(l => l.Split(" AT ")[0]));
 		Assert.DoesNotContain(Debug.lines, Dropped);
@@ -97,7 +104,10 @@ public class JugglingTests
 		Assert.True(flame.collider.enabled);
 		Play.Do("hold 640 120 1.5");
 		Assert.Equal("Juggler03FireHitCamera", Play.Cutscenes().Last());
-		Assert.Contains("Interrupting with FIRE_HIT_CAMERA_CUTSCENE", Debug.lines);
+		Assert.Equal(1, Count("Interrupting with FIRE_HIT_CAMERA_CUTSCENE"));
+		// Back from the store well within the retrigger time, the scene's triggers fire again.
+		Play.Do("press GameManager LoadStore", "wait 1", "press Canvas/Back RequestLoadScene", Play.Started, "hold 640 360 0.3", "crossfade Juggler03 FireUser 0.25 1", "wait 0.5", "hold 640 120 1.5");
+		Assert.Equal(2, Count("Interrupting with FIRE_HIT_CAMERA_CUTSCENE"));
 		Play.NoExceptions();
 	}
 
@@ -203,6 +213,10 @@ public class JugglingTests
 			return thrown == null;
 		}, thrown.explodeTimer - 0.5f);
 		Assert.True(closest < thrown.distanceToHit, "closest " + closest);
+		// Its explosion shows at the target and is gone, object and all, two seconds later.
+		Assert.NotNull(GameObject.Find("Explosion(Clone)"));
+		Play.Do("wait 2.1");
+		Assert.Null(GameObject.Find("Explosion(Clone)"));
 		Play.NoExceptions();
 	}
 
@@ -265,6 +279,13 @@ public class JugglingTests
 		Assert.Equal(5, Count(next));
 		Play.Do("wait 5.1");
 		Assert.Equal(5, Count(next));
+		// Started again while a fade and stop is under way, the music plays on at full volume.
+		music.FadeAndStopJugglerMusic();
+		Play.Do("wait 1");
+		music.PlayJugglerMusic();
+		Play.Do("wait 3");
+		Assert.True(MasterAudio.Controller("Juggler01PlaylistController").IsPlaying);
+		Assert.Equal(1f, MasterAudio.Controller("Juggler01PlaylistController").Volume);
 	}
 
 	[Fact]

@@ -50,7 +50,7 @@ public class SmallBehaviourTests
 	public void Movers_turn_hold_their_rotation_ease_the_camera_and_fly_the_flock()
 	{
 		PlayerLoop.Reset();
-		AUXRotate spinner = null;
+		AUXRotate spinner = null, turned = null;
 		CKFixedRotation upright = null;
 		JUGInterpolatedCamera cam = null;
 		JUGBirdFlock flock = null;
@@ -59,6 +59,9 @@ public class SmallBehaviourTests
 		{
 			spinner = new GameObject("Spinner").AddComponent<AUXRotate>();
 			spinner.rotationSpeed = 90f;
+			turned = new GameObject("TurnedSpinner").AddComponent<AUXRotate>();
+			turned.rotationSpeed = 90f;
+			turned.transform.rotation = Quaternion.Euler(0f, 90f, 0f);
 			upright = new GameObject("Sign").AddComponent<CKFixedRotation>();
 			upright.rotation = new Vector3(0f, 30f, 0f);
 			upright.transform.rotation = Quaternion.Euler(0f, 0f, 45f);
@@ -92,6 +95,8 @@ public class SmallBehaviourTests
 		Assert.Equal(5f, flock.transform.position.x, 1);
 		Assert.True(wings.isPlaying);
 		Assert.True(Quaternion.Angle(Quaternion.AngleAxis(90f * Time.time, Vector3.right), spinner.transform.rotation) < 0.1f);
+		// One already turned spins about its own right axis too.
+		Assert.True(Quaternion.Angle(Quaternion.Euler(0f, 90f, 0f) * Quaternion.AngleAxis(90f * Time.time, Vector3.right), turned.transform.rotation) < 0.1f);
 		Assert.Equal(0f, Quaternion.Angle(Quaternion.Euler(0f, 30f, 0f), upright.transform.rotation), 1);
 		PlayerLoop.Run(1.1f);
 		Assert.Equal(10f, flock.transform.position.x, 3);
