@@ -80,15 +80,12 @@ public class JUGJugglerMusicManager : MonoBehaviour {
 			Debug.LogWarning("Starting new juggler music before stopping previous one");
 		}
 		CurrentManager = this;
-		// A stop still pending is ended here, so it cannot fade or stop the music started now.
+		// A stop still pending is run to its end here, without its wait, so it cannot fade or stop
+		// the music started now.
 		if(stopAll) {
 			StopAllCoroutines();
-			MasterAudio.StopPlaylist(jugglerAdd1PlaylistController);
-			MasterAudio.StopPlaylist(jugglerAdd2PlaylistController);
-			MasterAudio.FadePlaylistToVolume(jugglerPlaylistController, 1, 0f);
-			MasterAudio.FadePlaylistToVolume(jugglerAdd1PlaylistController, 1, 0f);
-			MasterAudio.FadePlaylistToVolume(jugglerAdd2PlaylistController, 1, 0f);
-			stopAll = false;
+			IEnumerator stop = StopAllCoroutine();
+			while(stop.MoveNext()) {}
 		}
 		triggeredClip = 1;
 		currentClip = 1;
