@@ -1,4 +1,4 @@
-// Jobs 8 and 9: CKAdManager and its five platforms, the video reward button, zone ads and tracking, played in the Store scene.
+// CKAdManager and its five platforms, the video reward button, zone ads and tracking, played in the Store scene.
 // Its managers: init order AdMob, Vungle (1 s), AdColony (1 s), Flurry, Upsight; rewards AdColony, Vungle, Flurry, Upsight;
 // zones Upsight, Flurry, AdMob. The scene's zone ad shows "GET_COINS" after 3 s.
 using System;

@@ -1,4 +1,4 @@
-// Jobs 10-14, 16-19 and 21: the example's Juggler scene played with host input, then the rules they rest on.
+// The example's Juggler scene played with host input, then the rules they rest on.
 // Screen points: launcher 960 140, juggler 640 300, car 250 250, wind board 300..900 at 600 (see example/JugglerScene.cs).
 using System.Linq;
 using RootMotion.FinalIK;

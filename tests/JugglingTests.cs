@@ -1,4 +1,4 @@
-// Jobs 15 and 20: the jugglers' hands, props, music and IK, and the fire juggler, played in the example's Juggler scene
+// The jugglers' hands, props, music and IK, and the fire juggler, played in the example's Juggler scene
 // with the host in the animator controller's part, then the rules they rest on.
 using System;
 using System.Linq;
@@ -68,7 +68,6 @@ public class JugglingTests
 
 	static bool Dropped(string line) { return line.Contains("Missing catcher") || line.Contains("when expecting") || line.Contains("not ready"); }
 
-	// Job 15.
 	[Fact]
 	public void Served_balls_are_juggled_with_one_ball_then_three_thrown_and_caught_by_the_hands()
 	{
@@ -91,7 +90,6 @@ public class JugglingTests
 		Play.NoExceptions();
 	}
 
-	// Job 20.
 	[Fact]
 	public void A_hold_starts_the_fire_jugglers_trick_and_his_fire_held_on_a_trigger_plays_its_result_scene()
 	{

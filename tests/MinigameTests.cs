@@ -1,4 +1,4 @@
-// Job 22: the minigame (JUGMinigameManager, its objects, their parts and the creator) on the example's Minigame scene.
+// The minigame (JUGMinigameManager, its objects, their parts and the creator) on the example's Minigame scene.
 using System;
 using System.Linq;
 using System.Reflection;

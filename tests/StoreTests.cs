@@ -1,4 +1,4 @@
-// The store's jobs (1-7) and the rules they rest on, played on the example's Store scene.
+// The store and the rules it rests on, played on the example's Store scene.
 using System.Linq;
 using Soomla.Store;
 using UnityEngine;
