@@ -9,10 +9,10 @@ public class CKEnableFromStore : MonoBehaviour {
 
 	void Start()
 	{
-		StartCoroutine(LoadMaterialsCoroutine());
+		StartCoroutine(EnableIfEquippedCoroutine());
 	}
 
-	private IEnumerator LoadMaterialsCoroutine()
+	private IEnumerator EnableIfEquippedCoroutine()
 	{
 		// Checked once, 0.2s after Start. The renderer shows only while itemId is equipped.
 		yield return new WaitForSeconds(0.2f);

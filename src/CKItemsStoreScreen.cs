@@ -157,8 +157,8 @@ public class CKItemsStoreScreen : CKStoreScreen {
         bool canBePurchased = true;
 
         if (item.purchasableVirtualItem.PurchaseType is PurchaseWithVirtualItem) {
-            PurchaseWithVirtualItem purchaseWithMarket = item.purchasableVirtualItem.PurchaseType as PurchaseWithVirtualItem;
-            string targetItemId = purchaseWithMarket.TargetItemId;
+            PurchaseWithVirtualItem purchaseWithVirtualItem = item.purchasableVirtualItem.PurchaseType as PurchaseWithVirtualItem;
+            string targetItemId = purchaseWithVirtualItem.TargetItemId;
 
             // Video-priced items are paid for by watching a rewarded ad, not by spending a
             // balance.
@@ -170,7 +170,7 @@ public class CKItemsStoreScreen : CKStoreScreen {
             else {
                 // For example, a cost of 50 with a balance of 30 blocks the purchase and shows the
                 // no-money alert.
-                int neccessaryFunds = purchaseWithMarket.Amount;
+                int neccessaryFunds = purchaseWithVirtualItem.Amount;
                 int currentFunds = StoreInventory.GetItemBalance(targetItemId);
                 Debug.Log("Neccessary: " + neccessaryFunds + " / Current: " + currentFunds);
                 if (currentFunds < neccessaryFunds) {

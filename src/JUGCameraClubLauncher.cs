@@ -38,7 +38,7 @@ public class JUGCameraClubLauncher : MonoBehaviour
 	private WaitForFixedUpdate wait;
 	private float timeToFall;
 	private bool hidden = true;
-	private bool ballServed = true;
+	private bool clubServed = true;
 	private SimplePanGesture panGesture;
 
 	/// <summary>
@@ -65,7 +65,7 @@ public class JUGCameraClubLauncher : MonoBehaviour
 	/// </summary>
 	public void RequestClub()
 	{
-		ballServed = false;
+		clubServed = false;
 		hidden = false;
 		Transform clubModel = 
 			ballsManager.NextBallFromCommonQueue().
@@ -86,9 +86,9 @@ public class JUGCameraClubLauncher : MonoBehaviour
 	
 	public void CancelRequest()
 	{
-		if(!ballServed)
+		if(!clubServed)
 		{
-			ballServed = true;
+			clubServed = true;
 			if(!hidden) HideAnimated();
 		}
 	}
@@ -99,7 +99,7 @@ public class JUGCameraClubLauncher : MonoBehaviour
 		// else branch below.
 		if(JUGCinematics.Instance.activeJugglerIndex == 1)
 		{
-			if(autoHide && ! ballServed)
+			if(autoHide && ! clubServed)
 			{
 				// If playing a cut scene, don't play balls
 				if( ! JUGCinematics.Instance.CanPlayCutscene())
@@ -141,7 +141,7 @@ public class JUGCameraClubLauncher : MonoBehaviour
 		{
 			// Marks the request as served so it is not re-shown when this juggler becomes active
 			// again.
-			ballServed = true;
+			clubServed = true;
 			HideAnimated();
 		}
 	}
@@ -174,7 +174,7 @@ public class JUGCameraClubLauncher : MonoBehaviour
 		// Blocks cutscenes while the club flies; NotifyAndHide clears the flag when the flight
 		// ends.
 		if(notifyAndHide) JUGCinematics.Instance.disallowCutscenes = true;
-		ballServed = true;
+		clubServed = true;
 		HideHelp();
 	}
 	

@@ -35,7 +35,7 @@ public class JUGJuggler01 : JUGJuggler {
 			StartCoroutine(GetComponentInChildren<JUGBodyIKController>().MoveHeadByAnimatorCoroutine(1f));
 			// Restores the head target after the one second blend back to the animator, so the
 			// return is not visible.
-			Invoke("ResetHandTarget", 1f);
+			Invoke("ResetHeadTarget", 1f);
 		}
 		
 		
@@ -46,7 +46,7 @@ public class JUGJuggler01 : JUGJuggler {
 		}
 	}
 	
-	private void ResetHandTarget() {
+	private void ResetHeadTarget() {
 		headTarget.position = previousHeadTargetPosition;
 	}
 	

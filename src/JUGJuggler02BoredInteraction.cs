@@ -80,9 +80,9 @@ public class JUGJuggler02BoredInteraction : JUGJugglerAnimBase {
 
 		// Every object tagged Car must have a TapGesture. Cars are searched again on stop, so a
 		// car spawned in between would miss the unsubscribe.
-		GameObject[] carsTransforms = GameObject.FindGameObjectsWithTag ("Car");
-		foreach(GameObject carTransform in carsTransforms) {
-			carTransform.GetComponent<TapGesture>().Tapped += HandleCarTapped;
+		GameObject[] cars = GameObject.FindGameObjectsWithTag ("Car");
+		foreach(GameObject car in cars) {
+			car.GetComponent<TapGesture>().Tapped += HandleCarTapped;
 		}
 	}
 
@@ -94,9 +94,9 @@ public class JUGJuggler02BoredInteraction : JUGJugglerAnimBase {
 
 		JUGCinematics.Instance.disallowCutscenes = false;
 
-		GameObject[] carsTransforms = GameObject.FindGameObjectsWithTag ("Car");
-		foreach(GameObject carTransform in carsTransforms) {
-			carTransform.GetComponent<TapGesture>().Tapped -= HandleCarTapped;
+		GameObject[] cars = GameObject.FindGameObjectsWithTag ("Car");
+		foreach(GameObject car in cars) {
+			car.GetComponent<TapGesture>().Tapped -= HandleCarTapped;
 		}
 	}
 

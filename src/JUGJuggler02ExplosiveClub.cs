@@ -82,10 +82,10 @@ public class JUGJuggler02ExplosiveClub : MonoBehaviour {
 		// Firework effects are attached only for clubs that don't auto-explode, and only once.
 		if (!autoExplode && fireworkPrefab) {
 			if (!fireworkCreated) {
-				Transform firework1 = Instantiate(fireworkPrefab) as Transform;
-				firework1.SetParent(transform);
-				firework1.localRotation = Quaternion.Euler(new Vector3(-90, 0, 0));
-				firework1.localPosition = new Vector3(0, 0.07f, -0.18f);
+				Transform firework = Instantiate(fireworkPrefab) as Transform;
+				firework.SetParent(transform);
+				firework.localRotation = Quaternion.Euler(new Vector3(-90, 0, 0));
+				firework.localPosition = new Vector3(0, 0.07f, -0.18f);
 
 				fireworkCreated = true;
 			}

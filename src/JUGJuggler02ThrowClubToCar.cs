@@ -35,9 +35,9 @@ public class JUGJuggler02ThrowClubToCar : JUGJugglerAnimBase
         {
             // The juggler turns toward a point 2 units short of the target on z, with the direction's
             // y flattened to 0. Lerp at 0.1 per frame eases the turn over many frames.
-            Vector3 targetPosition = target.position + new Vector3(0, 0, -2) - transform.position;
-            targetPosition.y = 0;
-            transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.LookRotation(targetPosition, Vector3.up), 0.1f);
+            Vector3 lookDirection = target.position + new Vector3(0, 0, -2) - transform.position;
+            lookDirection.y = 0;
+            transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.LookRotation(lookDirection, Vector3.up), 0.1f);
         }
     }
 

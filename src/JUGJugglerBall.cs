@@ -105,8 +105,8 @@ public class JUGJugglerBall : MonoBehaviour {
 		var gY = Physics.gravity.y;
 		// Starting vertical speed so the ball rises and reaches the catcher height after time
 		// seconds: v = dy/t - g*t/2. For dy = 0, t = 1 and g = -9.81, v is 4.905.
-		var vYAtHalfButtom = deltaYPos / time - gY*time/2;
-		var forceY = vYAtHalfButtom * cmpRigidbody.mass;
+		var vY = deltaYPos / time - gY*time/2;
+		var forceY = vY * cmpRigidbody.mass;
 		
 		// Sideways motion is left out, so catchers are expected to share the ball's x.
 		var forceX = 0;

@@ -11,10 +11,10 @@ public class JUGJugglerBallParticle : MonoBehaviour {
 	public Transform ballParticlePrefab;
 	
 	void Start() {
-		StartCoroutine(LoadBallsCoroutine());
+		StartCoroutine(LoadBallParticlesCoroutine());
 	}
 	
-	private IEnumerator LoadBallsCoroutine() {
+	private IEnumerator LoadBallParticlesCoroutine() {
 		
 		// Wait to StoreInventory to load
 		yield return new WaitForSeconds(1f);

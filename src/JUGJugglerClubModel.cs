@@ -16,11 +16,11 @@ public class JUGJugglerClubModel : MonoBehaviour {
 	void Start() {
 		// Loads only when clubPosition has no child, so a model placed in the scene is kept.
 		if (clubPosition.childCount == 0) {
-			StartCoroutine(LoadBallsCoroutine());
+			StartCoroutine(LoadClubsCoroutine());
 		}
 	}
 	
-	private IEnumerator LoadBallsCoroutine() {
+	private IEnumerator LoadClubsCoroutine() {
 		
 		// Wait to StoreInventory to load
 		yield return new WaitForSeconds(0.25f);

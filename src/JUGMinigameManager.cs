@@ -124,9 +124,9 @@ public class JUGMinigameManager : MonoBehaviour
 	Vector3 previousGravity;
 
 	/// <summary>
-	/// Coroutine that creates the balls
+	/// Coroutine that throws the objects
 	/// </summary>
-	private IEnumerator createBallsCoroutine;
+	private IEnumerator throwObjectsCoroutine;
 
 	/// <summary>
 	/// Juggler creator
@@ -196,8 +196,8 @@ public class JUGMinigameManager : MonoBehaviour
 		objectCreator.CreateObjectsForNewGame();
 
 		// The enumerator is kept so CheckGameOver can stop this exact coroutine.
-		createBallsCoroutine = ThrowObjectsCoroutine();
-		StartCoroutine(createBallsCoroutine);
+		throwObjectsCoroutine = ThrowObjectsCoroutine();
+		StartCoroutine(throwObjectsCoroutine);
 	}
 
 	/// <summary>
@@ -209,7 +209,7 @@ public class JUGMinigameManager : MonoBehaviour
 		// block to once per game, since it runs every frame.
 		if (lifes == 0 && !gameOverScreenShown && activeObjects == 0)
 		{
-			StopCoroutine(createBallsCoroutine);
+			StopCoroutine(throwObjectsCoroutine);
 
 			gameOverGoldText.text = gold.ToString();
 			gameOverScreenShown = true;
@@ -272,10 +272,10 @@ public class JUGMinigameManager : MonoBehaviour
 		// Cleared each frame so a part reacts at most once per frame, even when several touches
 		// hit it.
 		alreadyTouchedParts.Clear();
-		int positions = GetTouchPositions();
-		for (int i = 0; i < positions; i++)
+		int count = GetTouchPositions();
+		for (int i = 0; i < count; i++)
 		{
-			Vector3 position = this.positions[i];
+			Vector3 position = positions[i];
 			if (CheckPositionBelowLine(position))
 			{
 				ArrayList touchedPartObjects = GetTouchedObjectParts(position);
@@ -430,9 +430,9 @@ public class JUGMinigameManager : MonoBehaviour
 	/// </summary>
 	private void ThrowObject(JUGMinigameJugglerObject jugglerObject)
 	{
-		Vector3 screenFallTargetPosition = GetNewTargetFallPositionForObject(jugglerObject);
+		Vector3 fallTargetPosition = GetNewTargetFallPositionForObject(jugglerObject);
 		float timeToFall = GetTimeToFallForObject(jugglerObject);
-		Vector2 force = GetImpulseToApply(jugglerObject, screenFallTargetPosition, timeToFall);
+		Vector2 force = GetImpulseToApply(jugglerObject, fallTargetPosition, timeToFall);
 
 		jugglerObject.rigidbody2D.AddForce(force, ForceMode2D.Impulse);
 		// Spin is cleared first so the new torque sets it from zero. Random.Range(0, 2) picks
@@ -473,8 +473,8 @@ public class JUGMinigameManager : MonoBehaviour
 	private bool CheckPositionBelowLine(Vector2 position)
 	{
 		// Screen y starts at the bottom. For example, with 1920 px and 0.5, only y < 960 counts.
-		float limitFromTop = Screen.height;
-		int line = (int)(limitFromTop * lineLimitPercent);
+		float screenHeight = Screen.height;
+		int line = (int)(screenHeight * lineLimitPercent);
 		Debug.Log(position.y + " vs " + line);
 		return position.y < line;
 	}
@@ -486,7 +486,7 @@ public class JUGMinigameManager : MonoBehaviour
 	/// <param name="position">Position.</param>
 	private ArrayList GetTouchedObjectParts(Vector2 position)
 	{
-		ArrayList jugglerObjects = new ArrayList();
+		ArrayList touchedObjectParts = new ArrayList();
 
 		Ray ray = gameCamera.ScreenPointToRay(new Vector3(position.x, position.y, 0f));
 		// Only hits carrying a JUGMinigameJugglerObjectPart are returned.
@@ -496,10 +496,10 @@ public class JUGMinigameManager : MonoBehaviour
 			RaycastHit2D hit = raycastHits[i];
 			JUGMinigameJugglerObjectPart jugglerObjectPart = hit.collider.GetComponent<JUGMinigameJugglerObjectPart>();
 			if (jugglerObjectPart != null)
-				jugglerObjects.Add(jugglerObjectPart);
+				touchedObjectParts.Add(jugglerObjectPart);
 		}
 		
-		return jugglerObjects;
+		return touchedObjectParts;
 	}
 	#endregion
 

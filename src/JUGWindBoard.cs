@@ -109,11 +109,11 @@ public class JUGWindBoard : MonoBehaviour {
 				windParticle.Play();
 				MasterAudio.PlaySoundAndForget("Wind");
 				
-				JUGJugglerBallsManager balls = ActiveBallsManager();
+				JUGJugglerBallsManager activeBallsManager = ActiveBallsManager();
 				
 				// Wind only pushes props when no cutscene plays and the common queue holds fewer
 				// than MAX_BALLS.
-				if(!JUGCinematics.Instance.PlayingCutscene && balls.commonQueue.Count < JUGJugglerBallsManager.MAX_BALLS) {
+				if(!JUGCinematics.Instance.PlayingCutscene && activeBallsManager.commonQueue.Count < JUGJugglerBallsManager.MAX_BALLS) {
 					JUGCinematics.Instance.PlayWindCutscene();
 					StartCoroutine(AirFlowCoroutine());
 				}
@@ -124,23 +124,23 @@ public class JUGWindBoard : MonoBehaviour {
 	void FixedUpdate () {
 		if(airFlowOn) {
 			
-			JUGJugglerBallsManager balls = ActiveBallsManager();
+			JUGJugglerBallsManager activeBallsManager = ActiveBallsManager();
 			
-			if(balls != null) {
+			if(activeBallsManager != null) {
 				// VelocityChange ignores mass and is applied every physics step while the wind
 				// lasts, so the push builds up over windDuration.
-				balls.balls.ball1.rigidbody.AddForce(direction * windForce, ForceMode.VelocityChange);
-				balls.balls.ball2.rigidbody.AddForce(direction * windForce, ForceMode.VelocityChange);
-				balls.balls.ball3.rigidbody.AddForce(direction * windForce, ForceMode.VelocityChange);
-				balls.balls.ball4.rigidbody.AddForce(direction * windForce, ForceMode.VelocityChange);
-				balls.balls.ball5.rigidbody.AddForce(direction * windForce, ForceMode.VelocityChange);
-				balls.balls.ball6.rigidbody.AddForce(direction * windForce, ForceMode.VelocityChange);
-				balls.balls.ball1.rigidbody.AddTorque(direction * windForce, ForceMode.VelocityChange);
-				balls.balls.ball2.rigidbody.AddTorque(direction * windForce, ForceMode.VelocityChange);
-				balls.balls.ball3.rigidbody.AddTorque(direction * windForce, ForceMode.VelocityChange);
-				balls.balls.ball4.rigidbody.AddTorque(direction * windForce, ForceMode.VelocityChange);
-				balls.balls.ball5.rigidbody.AddTorque(direction * windForce, ForceMode.VelocityChange);
-				balls.balls.ball6.rigidbody.AddTorque(direction * windForce, ForceMode.VelocityChange);
+				activeBallsManager.balls.ball1.rigidbody.AddForce(direction * windForce, ForceMode.VelocityChange);
+				activeBallsManager.balls.ball2.rigidbody.AddForce(direction * windForce, ForceMode.VelocityChange);
+				activeBallsManager.balls.ball3.rigidbody.AddForce(direction * windForce, ForceMode.VelocityChange);
+				activeBallsManager.balls.ball4.rigidbody.AddForce(direction * windForce, ForceMode.VelocityChange);
+				activeBallsManager.balls.ball5.rigidbody.AddForce(direction * windForce, ForceMode.VelocityChange);
+				activeBallsManager.balls.ball6.rigidbody.AddForce(direction * windForce, ForceMode.VelocityChange);
+				activeBallsManager.balls.ball1.rigidbody.AddTorque(direction * windForce, ForceMode.VelocityChange);
+				activeBallsManager.balls.ball2.rigidbody.AddTorque(direction * windForce, ForceMode.VelocityChange);
+				activeBallsManager.balls.ball3.rigidbody.AddTorque(direction * windForce, ForceMode.VelocityChange);
+				activeBallsManager.balls.ball4.rigidbody.AddTorque(direction * windForce, ForceMode.VelocityChange);
+				activeBallsManager.balls.ball5.rigidbody.AddTorque(direction * windForce, ForceMode.VelocityChange);
+				activeBallsManager.balls.ball6.rigidbody.AddTorque(direction * windForce, ForceMode.VelocityChange);
 			}
 			
 		}

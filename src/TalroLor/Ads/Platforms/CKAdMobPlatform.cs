@@ -92,40 +92,40 @@ namespace TalroLor.Ads.Platforms {
 		/// </summary>
 		private AdMobLocation AdMobLocationForBannerPosition(BannerPosition position)
 		{
-			AdMobLocation banner = 0;
+			AdMobLocation location = 0;
 
 			switch (position)
 			{
 				case BannerPosition.TopLeft:
-					banner = AdMobLocation.TopLeft;
+					location = AdMobLocation.TopLeft;
 					break;
 				case BannerPosition.TopCenter:
-					banner = AdMobLocation.TopCenter;
+					location = AdMobLocation.TopCenter;
 					break;
 				case BannerPosition.TopRight:
-					banner = AdMobLocation.TopRight;
+					location = AdMobLocation.TopRight;
 					break;
 				case BannerPosition.MiddleLeft:
-					banner = AdMobLocation.Centered;
+					location = AdMobLocation.Centered;
 					break;
 				case BannerPosition.MiddleCenter:
-					banner = AdMobLocation.Centered;
+					location = AdMobLocation.Centered;
 					break;
 				case BannerPosition.MiddleRight:
-					banner = AdMobLocation.Centered;
+					location = AdMobLocation.Centered;
 					break;
 				case BannerPosition.BottomLeft:
-					banner = AdMobLocation.BottomLeft;
+					location = AdMobLocation.BottomLeft;
 					break;
 				case BannerPosition.BottomCenter:
-					banner = AdMobLocation.BottomCenter;
+					location = AdMobLocation.BottomCenter;
 					break;
 				default:
-					banner = AdMobLocation.BottomRight;
+					location = AdMobLocation.BottomRight;
 					break;
 			}
 
-			return banner;
+			return location;
 		}
 
 		private AdMobBanner AdMobBannerForBannerType(BannerType type)
