@@ -2,7 +2,6 @@ using UnityEngine;
 
 public class CKStoreAlert : MonoBehaviour
 {
-    public CKStoreAlert() {}
     public void RequestHide()
     {
         Hide();

@@ -51,7 +51,7 @@ public class JUGJuggler02ExplosiveClub : MonoBehaviour {
 					// Without autoExplode the club stops and shakes in place until the timer
 					// explodes it.
 					rigidbody.Sleep();
-					transform.DOShakePosition(5, 0.1f, 4, 90, false);
+					transform.DOShakePosition(5, 0.1f, 4);
 				}
 			}
 		}

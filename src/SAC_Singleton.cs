@@ -1,21 +1,19 @@
+using UnityEngine;
+
 /// <summary>
 /// Lazy per-type singleton. Each closed generic type has its own static _instance, so every T gets
 /// a separate instance.
 /// </summary>
-public abstract class SAC_Singleton<T> : UnionAssets.FLE.EventDispatcher where T : UnityEngine.MonoBehaviour {
+public abstract class SAC_Singleton<T> : UnionAssets.FLE.EventDispatcher where T : MonoBehaviour {
     private static T _instance;
-    protected SAC_Singleton() {
-    }
-    static SAC_Singleton() {
-    }
     public static T instance {
         get {
             if (_instance == null) {
                 // Reuse an instance already in the scene before creating one, so a scene-placed
                 // component takes precedence.
-                _instance = UnityEngine.Object.FindObjectOfType(typeof(T)) as T;
+                _instance = Object.FindObjectOfType(typeof(T)) as T;
                 if (_instance == null) {
-                    _instance = new UnityEngine.GameObject().AddComponent<T>();
+                    _instance = new GameObject().AddComponent<T>();
                     _instance.gameObject.name = _instance.GetType().Name;
                 }
             }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Soomla;
-using Soomla.Store;
 
 namespace Soomla.Store
 {
