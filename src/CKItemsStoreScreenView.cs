@@ -48,7 +48,7 @@ public class CKItemsStoreScreenView : MonoBehaviour {
         // (0,0) scrolls to the bottom-left. The rebuild applies the position before items are
         // drawn.
         scrollRect.normalizedPosition = Vector2.zero;
-        scrollRect.Rebuild(UnityEngine.UI.CanvasUpdate.LatePreRender);
+        scrollRect.Rebuild(CanvasUpdate.LatePreRender);
 	}
 
     private void OnDestroy() {

@@ -39,7 +39,7 @@ public class JUGJuggler02ThrowingClubs : JUGJugglerAnimBase
         var targets = FindObjectsOfType<JUGJuggler02ThrowingClubsTarget>();
 
         // The int Range upper bound is exclusive, so the index is always within the array.
-        int targetIndex = UnityEngine.Random.Range(0, targets.Length);
+        int targetIndex = Random.Range(0, targets.Length);
         Transform targetTransform = targets[targetIndex].transform;
         Vector3 directionToTarget = (targetTransform.position -  club.position).normalized;
 

@@ -40,7 +40,7 @@ public class JUGJuggler03Fire : MonoBehaviour
                 particlePrefab = pair.particlePrefab;
             }
         }
-        fireParticleSystem = Instantiate((UnityEngine.Object)particlePrefab) as ParticleSystem;
+        fireParticleSystem = Instantiate(particlePrefab) as ParticleSystem;
         fireParticleSystem.transform.SetParent(firePosition);
         fireParticleSystem.transform.localPosition = Vector3.zero;
         fireParticleSystem.transform.localRotation = Quaternion.identity;

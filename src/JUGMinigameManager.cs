@@ -163,7 +163,7 @@ public class JUGMinigameManager : MonoBehaviour
 		StartGame();
 
 		// The banner stays for the manager's lifetime and is hidden in OnDestroy.
-		CKAdManager.Instance.DisplayBanner(TalroLor.Ads.BannerPosition.BottomCenter, TalroLor.Ads.BannerType.Phone);
+		CKAdManager.Instance.DisplayBanner(BannerPosition.BottomCenter, BannerType.Phone);
 	}
 
 	/// <summary>
@@ -341,9 +341,9 @@ public class JUGMinigameManager : MonoBehaviour
 		// Balanced by the decrement in NotifyObjectOutOfScreen. CheckGameOver needs it back at 0.
 		activeObjects++;
 
-		float randomScreenX = UnityEngine.Random.Range(0f, Screen.width);
+		float randomScreenX = Random.Range(0f, Screen.width);
 		// The object starts a few pixels below the bottom screen edge, at a random x.
-		float randomScreenY = UnityEngine.Random.Range(-2f, -4f);
+		float randomScreenY = Random.Range(-2f, -4f);
 		Vector3 screenFallPosition = new Vector3(randomScreenX, randomScreenY, 0f);
 		Vector3 fallPosition = gameCamera.ScreenToWorldPoint(screenFallPosition);
 		fallPosition.z = jugglerObject.transform.position.z;
@@ -438,7 +438,7 @@ public class JUGMinigameManager : MonoBehaviour
 		// Spin is cleared first so the new torque sets it from zero. Random.Range(0, 2) picks
 		// either sign with equal odds.
 		jugglerObject.rigidbody2D.angularVelocity = 0f;
-		jugglerObject.rigidbody2D.AddTorque((Random.Range(0, 2) == 0 ? 1f : -1f) * UnityEngine.Random.Range(minTorque, maxTorque), ForceMode2D.Impulse);
+		jugglerObject.rigidbody2D.AddTorque((Random.Range(0, 2) == 0 ? 1f : -1f) * Random.Range(minTorque, maxTorque), ForceMode2D.Impulse);
 
 		jugglerObject.Throw();
 	}
@@ -515,7 +515,7 @@ public class JUGMinigameManager : MonoBehaviour
 
 		int pixel = (int)screenPosition.x;
 		int width = Screen.width;
-		float percent = Mathf.Clamp01((float)pixel / (float)width);
+		float percent = Mathf.Clamp01((float)pixel / width);
 		// An object on the left half lands at least minXJump px right and past mid-screen; one on
 		// the right half mirrors this. For example, width 1080 and pixel 200 give a range of [540,
 		// 1080), clamped to within half a width, so 540..740.
@@ -542,11 +542,11 @@ public class JUGMinigameManager : MonoBehaviour
 
 		int pixel = (int)screenPosition.y;
 		int height = Screen.height;
-		float percent = Mathf.Clamp01((float)pixel / (float)height);
+		float percent = Mathf.Clamp01((float)pixel / height);
 
 		// Lower objects fly longer. With 2..4s, the bottom gives 2.5..4s and the top gives exactly
 		// 2s.
-		return minTimeToFall + (maxTimeToFall - minTimeToFall) * (1f - percent) * UnityEngine.Random.Range(0.25f, 1f);
+		return minTimeToFall + (maxTimeToFall - minTimeToFall) * (1f - percent) * Random.Range(0.25f, 1f);
 	}
 
 	/// <summary>
