@@ -145,10 +145,9 @@ public class CKStoreScreenItemView : MonoBehaviour {
 
 	void OnItemPurchased()
 	{
-		PurchasableVirtualItem pvi = screenItem.purchasableVirtualItem;
 		// Only lifetime goods change to the owned look; currency pack purchases leave the tile as
 		// it is.
-		if (pvi is LifetimeVG)
+		if (screenItem.purchasableVirtualItem is LifetimeVG)
 		{
 			// Start hid the icon for free-by-video and market prices; the owned tick needs it.
 			iconImage.enabled = true;

@@ -43,8 +43,7 @@ public class JUGCallForCoopActionButton : MonoBehaviour
 
     void Initialize()
     {
-        bool value = !StoreInventory.IsVirtualGoodEquipped(jugglerItemId);
-        gameObject.SetActive(value);
+        gameObject.SetActive(!StoreInventory.IsVirtualGoodEquipped(jugglerItemId));
     }
 
     void OnGoodEquipped(EquippableVG vg)

@@ -177,16 +177,13 @@ public class JUGCameraBallLauncher : MonoBehaviour
 		float gravityY = Physics.gravity.y;
 		// vf = vo + g*t
 		float velocityY = (jumpY / throwTime) - (gravityY * throwTime / 2);
-		float finalVelocityY = velocityY;
 		
 		float jumpX = throwTo.transform.position.x- transform.position.x;
 		// it's a uniform movement
 		float velocityX = jumpX/throwTime;
-		float finalVelocityX = velocityX;
 		
 		float jumpZ = throwTo.transform.position.z - transform.position.z;
 		float velocityZ = jumpZ/throwTime;
-		float finalVelocityZ = velocityZ;
 		
 		// Fixed time, since the coroutine waits on physics steps.
 		timeToFall = Time.fixedTime + throwTime;
@@ -196,7 +193,7 @@ public class JUGCameraBallLauncher : MonoBehaviour
 		rigidbody.isKinematic = false;
 		// VelocityChange sets the speed straight away and ignores mass, so the flight time matches
 		// throwTime.
-		rigidbody.AddForce(new Vector3(finalVelocityX,finalVelocityY,finalVelocityZ), ForceMode.VelocityChange);
+		rigidbody.AddForce(new Vector3(velocityX,velocityY,velocityZ), ForceMode.VelocityChange);
 		rigidbody.AddTorque(new Vector3(Random.Range(-maxRandomTorque,maxRandomTorque), Random.Range(-maxRandomTorque,maxRandomTorque), Random.Range(-maxRandomTorque,maxRandomTorque)));
 		MasterAudio.PlaySoundAndForget("LaunchBall");
 		// Particle

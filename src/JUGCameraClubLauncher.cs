@@ -185,23 +185,20 @@ public class JUGCameraClubLauncher : MonoBehaviour
 		float gravityY = Physics.gravity.y;
 		// vf = vo + g*t
 		float velocityY = (jumpY / throwTime) - (gravityY * throwTime / 2);
-		float finalVelocityY = velocityY;
 		
 		float jumpX = throwTo.transform.position.x- transform.position.x;
 		// it's a uniform movement
 		float velocityX = jumpX/throwTime;
-		float finalVelocityX = velocityX;
 		
 		float jumpZ = throwTo.transform.position.z - transform.position.z;
 		float velocityZ = jumpZ/throwTime;
-		float finalVelocityZ = velocityZ;
 		
 		timeToFall = Time.fixedTime + throwTime;
 		
 		// A move tween still running (the launcher rising) would keep setting the position.
 		transform.DOKill();
 		rigidbody.isKinematic = false;
-		rigidbody.AddForce(new Vector3(finalVelocityX,finalVelocityY,finalVelocityZ), ForceMode.VelocityChange);
+		rigidbody.AddForce(new Vector3(velocityX,velocityY,velocityZ), ForceMode.VelocityChange);
 		// Relative torque on local x, so the club spins end over end about its own axis.
 		rigidbody.AddRelativeTorque(new Vector3(torque,0,0));
 		MasterAudio.PlaySoundAndForget("LaunchBall");

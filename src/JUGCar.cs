@@ -27,10 +27,9 @@ public class JUGCar : MonoBehaviour {
 	{
 		MasterAudio.PlaySound3DAndForget("Horn", transform);
 		// Check if it's irritanting if the double tap
-		float time = Time.time;
 		// Two honks less than a second apart start the angry cutscene and mark this car irritating
 		// for five seconds.
-		if(time-lastClaxonTime < 1.0f)
+		if(Time.time-lastClaxonTime < 1.0f)
 		{
 			// Go to angry scene
 			GameObject.FindObjectOfType<JUGCinematics>().PlayCarClaxionCutscene();
