@@ -221,7 +221,7 @@ public class JUGCameraClubLauncher : MonoBehaviour
 		if(notifyAndHide)
 		{
 			// Move to the target and shrink
-			rigidbody.velocity = new Vector3(0,0,0);
+			rigidbody.velocity = Vector3.zero;
 			rigidbody.angularVelocity = Vector3.zero;
 			rigidbody.isKinematic = true;
 			Sequence mySequence = DOTween.Sequence();

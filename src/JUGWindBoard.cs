@@ -99,13 +99,13 @@ public class JUGWindBoard : MonoBehaviour {
 				// Screen x maps to world z and screen y to world y, so the wind blows within the
 				// board's plane.
 				direction = new Vector3(0, cmpFlickGesture.ScreenFlickVector.y, cmpFlickGesture.ScreenFlickVector.x).normalized;
-				float angle = Vector3.Angle(new Vector3(0, 0, 1), direction);
+				float angle = Vector3.Angle(Vector3.forward, direction);
 				// Vector3.Angle is never negative, so the sign is taken from the flick's vertical
 				// direction.
 				if(cmpFlickGesture.ScreenFlickVector.y > 0) {
 					angle = -angle;
 				}
-				windParticle.transform.rotation = Quaternion.AngleAxis(angle, new Vector3(1, 0, 0));
+				windParticle.transform.rotation = Quaternion.AngleAxis(angle, Vector3.right);
 				windParticle.Play();
 				MasterAudio.PlaySoundAndForget("Wind");
 				
