@@ -13,8 +13,7 @@ public class JUGJuggler03FireResult : JUGJuggler03FireAnimation
 
     public override void StartAnim()
     {
-        // Does not call base.StartAnim, so the head is not moved to IK first and the fire is not
-        // activated here.
+        // Does not call base.StartAnim, so headTarget is not moved to fireTo.
         StartCoroutine(FireCoroutine());
 
         lookingAtTarget = true;

@@ -63,7 +63,7 @@ public class JUGJugglerBall : MonoBehaviour {
 			}
 
 			// A false return from the receiver keeps notifyCatch set and drops the notifier, so
-			// the ball waits on the next FixedUpdate without snapping again.
+			// the ball waits at the catch point, with a missing catcher warning each FixedUpdate.
 			notifyCatch = !notifier.OnBallReceived (this);
 
 			if (notifyCatch) {
