@@ -36,7 +36,7 @@ public class CKScreensManager : MonoBehaviour {
 		// Put the screen into Screens RectTransform
 		screen.transform.SetParent(rootTransform, false);
 		// On the very first push the stack is empty, so there is no previous screen to hide.
-		if (screensStack.Count > 0) // First screen not yet loaded
+		if (screensStack.Count > 0)
 			screensStack[screensStack.Count-1].Hide();
 		screensStack.Add(screen);
 

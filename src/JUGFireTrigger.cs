@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// For optimum performance, animationTriggered is static
-/// This means that once it's played, it won't play anymore
+/// This means that once one trigger has played, none plays again until timeToRetrigger has passed
 /// </summary>
 public class JUGFireTrigger : MonoBehaviour {
 	public JUGCinematics.CinematicType resultSceneIndex;
